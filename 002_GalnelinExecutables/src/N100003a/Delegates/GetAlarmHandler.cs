@@ -1,0 +1,6 @@
+using Galnelin.Interfaces.N200016;
+
+namespace Galnelin.Executables.N100003a.Delegates
+{   
+    internal delegate IAlarm[] GetAlarmHandler();    
+}

@@ -1,0 +1,4 @@
+namespace Galnelin.Executables.N100003a.Delegates
+{
+    internal delegate object[] ProcessMessageHandler(string method, object[] parameters);
+}

@@ -1,0 +1,4 @@
+namespace Galnelin.Executables.N100003a.Delegates
+{
+    internal delegate void RequeryHandler();
+}

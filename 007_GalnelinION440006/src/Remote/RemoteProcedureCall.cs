@@ -1,0 +1,115 @@
+namespace Galnelin.IO.N440006.Remote
+{
+	using System.Runtime.Remoting;
+	using System.Runtime.Remoting.Channels;
+	using Galnelin.Interfaces.N200014;
+	using Galnelin.IO.N440006.XML;
+	using System.Xml.XPath;
+	using System;
+	using System.Net;
+	using System.Collections;
+	using System.Runtime.Remoting.Channels.Tcp;
+	using Galnelin.Interfaces.N200017;
+
+	[Serializable]
+	public class RemoteProcedureCall : IRemoteProcedureCall
+	{
+		private static System.Net.IPAddress ipaddress;
+		private static int port;
+		private static bool initialized = false;
+		private static ProtocolType conntype;
+
+		public RemoteProcedureCall()
+		{
+		}
+
+		void IRemoteProcedureCall.Initialize(ProtocolType connectiontype, System.Net.IPEndPoint address, int connectiontimeout)
+		{
+			// Don't initialize again if this object has already been initialized from a previous request
+			if (initialized)
+				return;
+
+			ipaddress = address.Address;
+			port = address.Port;
+			conntype = connectiontype;
+
+			RegisterChannels(connectiontimeout);
+
+			// Don't initialize again
+			initialized = true;
+		}
+
+		private void RegisterChannels(int connectiontimeout)
+		{
+			IDictionary prop = new Hashtable();
+			prop["name"] = Guid.NewGuid().ToString();
+			prop["port"] = 0;
+			prop["timeout"] = (uint) connectiontimeout;
+
+			TcpChannel channel = new TcpChannel(prop, null, null);
+			ChannelServices.RegisterChannel(channel, false);
+			}
+
+		object[] IRemoteProcedureCall.Call(NetworkCredential credentials, string method, object[] parameters)
+		{
+			Galnelin.IO.N440006.XML.Serializer xs = new Galnelin.IO.N440006.XML.Serializer();
+			string xml = xs.Serialize(credentials, method, parameters);
+
+			try 
+			{
+				Galnelin.Interfaces.N200017.ICourier myInterface = GetInterface();
+				string resultxml = myInterface.CallMethod(xml);
+				Console.WriteLine(resultxml);
+
+				Galnelin.IO.N440006.XML.Deserializer _de = new Galnelin.IO.N440006.XML.Deserializer();
+				return _de.Deserialize(resultxml);
+			}
+			catch (System.Runtime.Remoting.RemotingException)
+			{
+				throw new Galnelin.Interfaces.N200014.ProtocolViolationException();
+			}
+			catch (System.Net.Sockets.SocketException)
+			{
+				throw new ConnectionNotAvailableException();
+			}
+			catch (WebException we)
+			{
+				throw we;
+			}
+			catch (Exception exc)
+			{
+				throw exc;
+			}
+		}
+
+		private ICourier GetInterface()
+		{
+			string _uri = ObjectUri();
+			ICourier myInterface = (ICourier) Activator.GetObject(typeof(ICourier), _uri);
+			return myInterface;
+		}
+
+		private string ObjectUri()
+		{
+			return ConnectionType() + "://" + ipaddress.ToString() + ":" + port.ToString() + "/" + RemoteMethod() + ".rem";
+		}
+
+		private string ConnectionType()
+		{
+			switch (conntype)
+			{
+				case ProtocolType.TCP:
+					return "tcp";
+				case ProtocolType.HTTP:
+					return "http";
+				default:
+					return String.Empty;
+			}
+		}
+
+		private string RemoteMethod()
+		{
+			return "RemoteCall";
+		}
+	}
+}

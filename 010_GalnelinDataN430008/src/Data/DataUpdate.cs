@@ -1,0 +1,138 @@
+namespace Galnelin.Data.N430008.Data {
+	using System;
+	using System.Data;
+	using System.Net;
+	using System.Text;
+
+	using Galnelin.Interfaces.N200002;
+	using Galnelin.Interfaces.N200015;
+
+	/// <summary>
+	/// Update class
+	/// </summary>
+	internal class DataUpdate : SQLBase {
+		/// <summary>
+		/// Fields
+		/// </summary>
+		private DataField[] fields;
+
+
+		/// <summary>
+		/// Create an instance of <see cref="DataUpdate"/>
+		/// </summary>
+		internal DataUpdate() {}
+
+		protected override OperationType Operation {
+			get {
+				return OperationType.Update;
+			}
+		}
+
+		/// <summary>
+		/// Execute a query
+		/// </summary>
+		/// <param name="idt"><see cref="IDataTable">Table</see> to execute</param>
+		/// <param name="ici"><see cref="NetworkCredential">Network credentials</see> for the connection</param>
+		/// <param name="rows">Rows to update</param>
+		private void ExecuteQuery(IDataTable idt, NetworkCredential ici, object[] rows) {
+			DataField key = null;
+
+			foreach (DataField df in fields) {
+				if (df.IsKey) {
+					key = df;
+					break;
+				}
+			}
+
+			if (key == null) {
+				throw new InvalidOperationException("Primary key is null. Cannot specify record.");
+			}
+
+			StringBuilder command = new StringBuilder();
+			cmd = r.NewCommand();
+			cmd.Connection = r.Connection(ici);
+			cmd.CommandType = CommandType.Text;
+
+			object value = null;
+			foreach (object row in rows) {
+				cmd.Parameters.Clear();
+				cmd.CommandText = string.Empty;
+				command.Remove(0, command.Length);
+
+				command.Append("UPDATE ");
+				command.Append(DbObject(idt));
+				command.Append(" SET ");
+
+				foreach (DataField df in fields) {
+					// The key is excluded from SET and used only in WHERE, so a changed key value
+					// cannot be written back this way.
+					if (!(df == key)) {
+						command.Append(r.FormatParameter(df.Field));
+						command.Append("=");
+						command.Append(r.ParameterMarker());
+						if (r.UseNamedParameters()) {
+							command.Append(df.Field);
+						}
+						// If the key is the last field, a trailing ", " is left before WHERE.
+						if (Array.IndexOf(fields, df) < fields.Length - 1) {
+							command.Append(", ");
+						}
+
+						value = GetFieldValue(idt, df, row);
+						if (value == null) {
+							value = DBNull.Value;
+						}
+
+						IDbDataParameter param = r.Parameter(ParameterDirection.Input, df.Field, df.DataType, value);
+						cmd.Parameters.Add(param);
+					}
+				}
+
+				command.Append(" WHERE ");
+				command.Append("(");
+				// Unlike the other columns, the key column name is not passed through
+				// FormatParameter here.
+				command.Append(key.Field);
+				command.Append("=");
+				command.Append(r.ParameterMarker());
+				if (r.UseNamedParameters()) {
+					command.Append(key.Field);
+				}
+				command.Append(")");
+
+				value = GetFieldValue(idt, key, row);
+				// The key parameter is added last, so that it lines up with the WHERE marker when
+				// parameters bind by position.
+				cmd.Parameters.Add(r.Parameter(ParameterDirection.Input, key.Field, key.DataType, value));				
+				cmd.CommandText = command.ToString();
+				cmd.ExecuteNonQuery();
+			}
+		}
+
+		internal override void Execute(Resources r, IDataSet ids) {
+			this.r = r;
+
+			foreach (IDataTable idt in ids.Collection()) {
+				if (SupportsOperation(idt, Operation)) {
+					idt.BeginDataOperation();
+					int imask = Convert.ToInt32(((int) Operation).ToString("d"));
+					object[] rows = idt.GetChanges(imask);
+					if (rows.Length > 0) {
+						fields = Fields(idt);
+						if (fields != null && fields.Length > 0) {
+							CommandType ct = ProcedureType(idt);
+							switch(ct) {
+								case CommandType.Text:
+									this.ExecuteQuery(idt, Credentials(idt), rows);
+									break;
+								case CommandType.StoredProcedure:
+									throw new InvalidOperationException("Stored procedure support not available");
+							}
+						}
+					}
+					idt.EndDataOperation();
+				}
+			}
+		}
+	}
+}
