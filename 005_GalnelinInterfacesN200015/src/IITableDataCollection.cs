@@ -4,6 +4,8 @@ using System.Net;
 
 /// <summary>
 /// Flags with powers of two, so allowed operations combine, e.g. Select|Update is 3.
+/// Load and Read are Select, Create is Insert: Insert, Update and Delete keep the 4, 2 and 8 that
+/// are the change levels of a table.
 /// </summary>
 [Serializable, Flags]
 public enum OperationType
@@ -11,7 +13,11 @@ public enum OperationType
 	Select=1,
 	Update=2,
 	Insert=4,
-	Delete=8
+	Delete=8,
+	Load=1,
+	Read=1,
+	Create=4,
+	Execute=16
 }
 
 namespace Galnelin.Interfaces.N200015

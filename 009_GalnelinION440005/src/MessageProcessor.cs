@@ -80,12 +80,12 @@ namespace Galnelin.IO.N440005 {
 					if (credentials != null) {
 						smtp.Credentials = credentials;
 					}
-					// Host and port are only filled when the client has none already, so defaults
-					// from config win over the fields.
+					// Host is only filled when the client has none already, so a host from config
+					// wins over the field; a port of zero keeps the client's default port.
 					if (smtp.Host == null || smtp.Host == String.Empty) {
 						smtp.Host = server;
 					}
-					if (smtp.Port == 0) {
+					if (port > 0) {
 						smtp.Port = port;
 					}
 					// Zero or a negative timeout leaves the client's own default in place.

@@ -98,9 +98,9 @@ namespace Galnelin.IO.N440006.Remote
 		{
 			switch (conntype)
 			{
-				case ProtocolType.TCP:
+				case ProtocolType.Tcp:
 					return "tcp";
-				case ProtocolType.HTTP:
+				case ProtocolType.Http:
 					return "http";
 				default:
 					return String.Empty;
