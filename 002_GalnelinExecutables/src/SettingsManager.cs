@@ -1,6 +1,6 @@
 using System;
 
-using Galnelin.XML;
+using Galnelin.XML.N470005;
 
 using System.IO;
 using System.Drawing;
@@ -198,9 +198,8 @@ namespace Galnelin.Executables
 			Node[] colnodes = lvNode.Nodes;
 			foreach (ColumnHeader ch in lv.Columns)
 			{
-				// Column nodes are matched by their second attribute, which StoreColumnProperties
-				// writes as the column's display order.
-				Node chn = Array.Find(colnodes, delegate(Node n) { return (((BaseNode)n.Attributes[1]).Value == ch.Index.ToString()); });
+				// Column nodes are matched by their first attribute, the column's index.
+				Node chn = Array.Find(colnodes, delegate(Node n) { return (((BaseNode)n.Attributes[0]).Value == ch.Index.ToString()); });
 				if (chn == null) continue;
 
 				Win32.LV_COLUMN lvc = new Win32.LV_COLUMN();
