@@ -310,12 +310,12 @@ namespace Galnelin.Frameworks.N400005.Data
         public static int TryLogin(Provider provider, NetworkCredential Credentials)
         {
             ProviderLoader loader = new ProviderLoader();
-            loader.Load(provider);
 
             IData idata;
 
             try
             {
+                loader.Load(provider);
                 idata = loader.CreateProvider(provider);
             }
             catch

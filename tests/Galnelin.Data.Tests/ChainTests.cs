@@ -1,0 +1,97 @@
+using System.IO;
+using System.Net;
+using Galnelin.Frameworks.N400005.Data;
+using Galnelin.Interfaces.N200015;
+using Xunit;
+
+namespace Galnelin.Data.Tests
+{
+	/// <summary>
+	/// The data chain as the programs use it: Framework, SQLConnector and MSAccessDriver found
+	/// through the registry, on the database the setup command made.
+	/// </summary>
+	public class ChainTests
+	{
+		[Fact]
+		public void TryLoginGivesTheLoginFormsCodes()
+		{
+			Assert.Equal(0, Framework.TryLogin(Chain.Provider, Chain.Credentials));
+			Assert.Equal(1, Framework.TryLogin(Chain.Provider, new NetworkCredential("user", "wrong")));
+			// The driver is no IData plug-in.
+			Assert.Equal(3, Framework.TryLogin(new ChainProvider("MSAccessDriver"), Chain.Credentials));
+
+			File.Move(Chain.Database, Chain.Database + ".away");
+			try
+			{
+				Assert.Equal(2, Framework.TryLogin(Chain.Provider, Chain.Credentials));
+				Assert.False(File.Exists(Chain.Database));
+			}
+			finally
+			{
+				File.Move(Chain.Database + ".away", Chain.Database);
+			}
+		}
+
+		[Fact]
+		public void SaveGivesTheNewIdentityToTheRowAndThroughTheForeignKeyToItsChild()
+		{
+			Items parents = new Items(), children = new Items();
+			DataSet ds = Chain.NewDataSet();
+			ds.Tables.AddRange(new DataTable[] { children, parents });
+			Framework.ForeignKeys.Add(new ForeignKeyRelation("ParentChild", parents, "ID", children, "ParentID", AcceptRejectRule.Cascade));
+			Item parent = parents.Add(0, "parent");
+			Item child = children.Add(parent.ID, "child");
+
+			ds.Save();
+
+			Assert.True(parent.ID > 0);
+			Assert.Equal(parent.ID, child.ParentID);
+			Assert.Equal(DataRowState.Original, child.RowState);
+			Items loaded = Load(new DataCriteria("ParentID", typeof(int), new object[] { parent.ID }));
+			Assert.Equal(child.ID, ((Item)Assert.Single(loaded.Rows.ToArray())).ID);
+		}
+
+		[Fact]
+		public void SaveUpdatesAndDeletesLoadedRows()
+		{
+			Items items = new Items();
+			DataSet ds = Chain.NewDataSet();
+			ds.Tables.Add(items);
+			items.Add(0, "keep");
+			items.Add(0, "drop");
+			ds.Save();
+
+			items = Load(new DataCriteria("Name", typeof(string), new object[] { "keep", "drop" }));
+			Item kept = (Item)items.Rows[0], dropped = (Item)items.Rows[1];
+			kept.Name = "kept";
+			dropped.Delete();
+			items.DataSet.Save();
+
+			Assert.Same(kept, Assert.Single(items.Rows.ToArray()));
+			Assert.Equal(DataRowState.Original, kept.RowState);
+			items = Load(new DataCriteria("Name", typeof(string), new object[] { "keep", "kept", "drop" }));
+			Assert.Equal(kept.ID, ((Item)Assert.Single(items.Rows.ToArray())).ID);
+		}
+
+		[Fact]
+		public void QueryCreatesReadsUpdatesAndDeletes()
+		{
+			ItemQuery.Run(OperationType.Create, "Name", "q1");
+			int id = (int)ItemQuery.Run(OperationType.Read, "ID", null, new DataCriteria("Name", typeof(string), new object[] { "q1" }));
+			DataCriteria row = new DataCriteria("ID", typeof(int), new object[] { id });
+
+			ItemQuery.Run(OperationType.Update, "Name", "q2", row);
+			Assert.Equal("q2", ItemQuery.Run(OperationType.Read, "Name", null, row));
+			ItemQuery.Run(OperationType.Delete, "Name", null, row);
+			Assert.Null(ItemQuery.Run(OperationType.Read, "Name", null, row));
+		}
+
+		private static Items Load(DataCriteria criteria)
+		{
+			Items items = new Items(criteria);
+			Chain.NewDataSet().Tables.Add(items);
+			items.DataSet.Load();
+			return items;
+		}
+	}
+}
