@@ -53,13 +53,20 @@ namespace Galnelin.Executables.N10010
     internal enum PurgeOption { DateRange, OlderThan, Clients, Services }
     internal enum StartStopOption { Manual, Automatic }
     internal enum NameOrder { Last, First }
+    /// <summary>
+    /// Stored as its number in the client services' Status column, which the Courier reads too.
+    /// </summary>
+    internal enum ClientServiceStatus { Active, Inactive }
 
-    internal interface IViewItem
+    namespace Database
     {
-        /// <summary>
-        /// Identifies the item independently of DisplayValue, which is only the text shown.
-        /// </summary>
-        int ItemID { get;}
-        string DisplayValue { get;}
+        internal interface IViewItem
+        {
+            /// <summary>
+            /// Identifies the item independently of DisplayValue, which is only the text shown.
+            /// </summary>
+            int ItemID { get;}
+            string DisplayValue { get;}
+        }
     }
 }

@@ -105,7 +105,7 @@ namespace Galnelin.Executables.N10010.Controls
 
 			data.Load();
 
-			DataView view = new DataView(clients, DataRowState.Unchanged);
+			DataView view = new DataView(clients, DataRowState.Original);
 			view.Sort();
 
 			listView1.BeginUpdate();

@@ -30,7 +30,7 @@ namespace Galnelin.Executables.N10010.Forms
 			InitializeComponent();
 
 			// Each window owns this data set and removes it when closing.
-			data = Framework.CreateDataSet("errors", Properties.DataProvider, ResidencyType.Detached);
+			data = Framework.CreateDataSet("errors", Properties.DataProvider, ResidencyType.Resident);
 			log = new ErrorLog();
 			data.Tables.Add(log);
 
@@ -39,7 +39,7 @@ namespace Galnelin.Executables.N10010.Forms
 
 		private void LoadData()
 		{
-			DataView view = new DataView(log, DataRowState.Deleted);
+			DataView view = new DataView(log, DataRowState.Original | DataRowState.Added | DataRowState.Modified);
 
 			listView1.BeginUpdate();
 			listView1.Items.Clear();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Galnelin.Frameworks.N400005.Data;
-using Galnelin.Executables.N10010.Properties;
 
 namespace Galnelin.Executables.N10010.Forms
 {
@@ -84,7 +83,7 @@ namespace Galnelin.Executables.N10010.Forms
                 DCredentials.UserID = this.tUserID.Text;
                 DCredentials.Password = this.tPassword.Text;
 
-                loginStatus = Framework.TryLogin(Settings.DataProvider, Settings.DataCredentials);
+                loginStatus = Framework.TryLogin(Properties.DataProvider, Properties.DataCredentials);
                 // Status 0 is success and 1 to 3 each show their own message. Any other value
                 // returns false without a message.
                 switch (loginStatus)
