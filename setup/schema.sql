@@ -114,3 +114,10 @@ CREATE VIEW ClientServiceList AS
 CREATE VIEW ClientGroupList AS
     SELECT r.RelationID, r.ClientID, r.GroupID, g.GroupName
     FROM GroupRelationships r INNER JOIN Groups g ON g.GroupID = r.GroupID;
+
+-- The client editor saves a client service's status, priority and address through the view.
+CREATE TRIGGER ClientServiceListUpdate INSTEAD OF UPDATE ON ClientServiceList
+BEGIN
+    UPDATE ClientServices SET Status = NEW.Status, Priority = NEW.Priority, AddressID = NEW.AddressID
+    WHERE ClientServiceID = OLD.ClientServiceID;
+END;

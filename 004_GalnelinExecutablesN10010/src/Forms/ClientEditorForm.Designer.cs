@@ -40,26 +40,42 @@ namespace Galnelin.Executables.N10010.Forms
 			this.tState = new System.Windows.Forms.TextBox();
 			this.label5 = new System.Windows.Forms.Label();
 			this.tPostalCode = new System.Windows.Forms.TextBox();
+			this.label6 = new System.Windows.Forms.Label();
+			this.lvTelephones = new System.Windows.Forms.ListView();
+			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
+			this.bAddTelephone = new System.Windows.Forms.Button();
+			this.bEditTelephone = new System.Windows.Forms.Button();
+			this.bRemoveTelephone = new System.Windows.Forms.Button();
+			this.label7 = new System.Windows.Forms.Label();
+			this.lvServices = new System.Windows.Forms.ListView();
+			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
+			this.bEditService = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// bCancel
 			// 
 			this.bCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.bCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.bCancel.Location = new System.Drawing.Point(164, 162);
+			this.bCancel.Location = new System.Drawing.Point(228, 402);
 			this.bCancel.Name = "bCancel";
 			this.bCancel.Size = new System.Drawing.Size(72, 23);
-			this.bCancel.TabIndex = 6;
+			this.bCancel.TabIndex = 12;
 			this.bCancel.Text = "Cancel";
 			this.bCancel.UseVisualStyleBackColor = true;
 			// 
 			// bOK
 			// 
 			this.bOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-			this.bOK.Location = new System.Drawing.Point(92, 162);
+			this.bOK.Location = new System.Drawing.Point(156, 402);
 			this.bOK.Name = "bOK";
 			this.bOK.Size = new System.Drawing.Size(72, 23);
-			this.bOK.TabIndex = 5;
+			this.bOK.TabIndex = 11;
 			this.bOK.Text = "OK";
 			this.bOK.UseVisualStyleBackColor = true;
 			this.bOK.Click += new System.EventHandler(this.BOKClick);
@@ -150,13 +166,153 @@ namespace Galnelin.Executables.N10010.Forms
 			this.tPostalCode.Size = new System.Drawing.Size(100, 20);
 			this.tPostalCode.TabIndex = 4;
 			// 
+			// label6
+			// 
+			this.label6.Location = new System.Drawing.Point(18, 153);
+			this.label6.Name = "label6";
+			this.label6.Size = new System.Drawing.Size(117, 21);
+			this.label6.TabIndex = 16;
+			this.label6.Text = "Telephone numbers";
+			this.label6.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// lvTelephones
+			// 
+			this.lvTelephones.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+									this.columnHeader1,
+									this.columnHeader2,
+									this.columnHeader3});
+			this.lvTelephones.FullRowSelect = true;
+			this.lvTelephones.HideSelection = false;
+			this.lvTelephones.Location = new System.Drawing.Point(18, 174);
+			this.lvTelephones.MultiSelect = false;
+			this.lvTelephones.Name = "lvTelephones";
+			this.lvTelephones.Size = new System.Drawing.Size(340, 90);
+			this.lvTelephones.TabIndex = 5;
+			this.lvTelephones.UseCompatibleStateImageBehavior = false;
+			this.lvTelephones.View = System.Windows.Forms.View.Details;
+			// 
+			// columnHeader1
+			// 
+			this.columnHeader1.Text = "Number";
+			this.columnHeader1.Width = 120;
+			// 
+			// columnHeader2
+			// 
+			this.columnHeader2.Text = "Description";
+			this.columnHeader2.Width = 150;
+			// 
+			// columnHeader3
+			// 
+			this.columnHeader3.Text = "Default";
+			this.columnHeader3.Width = 50;
+			// 
+			// bAddTelephone
+			// 
+			this.bAddTelephone.Location = new System.Drawing.Point(370, 174);
+			this.bAddTelephone.Name = "bAddTelephone";
+			this.bAddTelephone.Size = new System.Drawing.Size(72, 23);
+			this.bAddTelephone.TabIndex = 6;
+			this.bAddTelephone.Text = "Add";
+			this.bAddTelephone.UseVisualStyleBackColor = true;
+			this.bAddTelephone.Click += new System.EventHandler(this.BAddTelephoneClick);
+			// 
+			// bEditTelephone
+			// 
+			this.bEditTelephone.Location = new System.Drawing.Point(370, 201);
+			this.bEditTelephone.Name = "bEditTelephone";
+			this.bEditTelephone.Size = new System.Drawing.Size(72, 23);
+			this.bEditTelephone.TabIndex = 7;
+			this.bEditTelephone.Text = "Edit";
+			this.bEditTelephone.UseVisualStyleBackColor = true;
+			this.bEditTelephone.Click += new System.EventHandler(this.BEditTelephoneClick);
+			// 
+			// bRemoveTelephone
+			// 
+			this.bRemoveTelephone.Location = new System.Drawing.Point(370, 228);
+			this.bRemoveTelephone.Name = "bRemoveTelephone";
+			this.bRemoveTelephone.Size = new System.Drawing.Size(72, 23);
+			this.bRemoveTelephone.TabIndex = 8;
+			this.bRemoveTelephone.Text = "Remove";
+			this.bRemoveTelephone.UseVisualStyleBackColor = true;
+			this.bRemoveTelephone.Click += new System.EventHandler(this.BRemoveTelephoneClick);
+			// 
+			// label7
+			// 
+			this.label7.Location = new System.Drawing.Point(18, 273);
+			this.label7.Name = "label7";
+			this.label7.Size = new System.Drawing.Size(117, 21);
+			this.label7.TabIndex = 17;
+			this.label7.Text = "Services";
+			this.label7.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// lvServices
+			// 
+			this.lvServices.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+									this.columnHeader4,
+									this.columnHeader5,
+									this.columnHeader6,
+									this.columnHeader7,
+									this.columnHeader8});
+			this.lvServices.FullRowSelect = true;
+			this.lvServices.HideSelection = false;
+			this.lvServices.Location = new System.Drawing.Point(18, 294);
+			this.lvServices.MultiSelect = false;
+			this.lvServices.Name = "lvServices";
+			this.lvServices.Size = new System.Drawing.Size(340, 90);
+			this.lvServices.TabIndex = 9;
+			this.lvServices.UseCompatibleStateImageBehavior = false;
+			this.lvServices.View = System.Windows.Forms.View.Details;
+			// 
+			// columnHeader4
+			// 
+			this.columnHeader4.Text = "Service";
+			this.columnHeader4.Width = 80;
+			// 
+			// columnHeader5
+			// 
+			this.columnHeader5.Text = "Date";
+			this.columnHeader5.Width = 70;
+			// 
+			// columnHeader6
+			// 
+			this.columnHeader6.Text = "Status";
+			this.columnHeader6.Width = 55;
+			// 
+			// columnHeader7
+			// 
+			this.columnHeader7.Text = "Priority";
+			this.columnHeader7.Width = 55;
+			// 
+			// columnHeader8
+			// 
+			this.columnHeader8.Text = "Address";
+			this.columnHeader8.Width = 75;
+			// 
+			// bEditService
+			// 
+			this.bEditService.Location = new System.Drawing.Point(370, 294);
+			this.bEditService.Name = "bEditService";
+			this.bEditService.Size = new System.Drawing.Size(72, 23);
+			this.bEditService.TabIndex = 10;
+			this.bEditService.Text = "Edit";
+			this.bEditService.UseVisualStyleBackColor = true;
+			this.bEditService.Click += new System.EventHandler(this.BEditServiceClick);
+			// 
 			// ClientEditorForm
 			// 
 			this.AcceptButton = this.bOK;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.bCancel;
-			this.ClientSize = new System.Drawing.Size(329, 195);
+			this.ClientSize = new System.Drawing.Size(456, 435);
+			this.Controls.Add(this.bEditService);
+			this.Controls.Add(this.lvServices);
+			this.Controls.Add(this.label7);
+			this.Controls.Add(this.bRemoveTelephone);
+			this.Controls.Add(this.bEditTelephone);
+			this.Controls.Add(this.bAddTelephone);
+			this.Controls.Add(this.lvTelephones);
+			this.Controls.Add(this.label6);
 			this.Controls.Add(this.tPostalCode);
 			this.Controls.Add(this.label5);
 			this.Controls.Add(this.tState);
@@ -184,6 +340,22 @@ namespace Galnelin.Executables.N10010.Forms
 			this.PerformLayout();
 
 		}
+		private System.Windows.Forms.Button bEditService;
+		private System.Windows.Forms.ColumnHeader columnHeader8;
+		private System.Windows.Forms.ColumnHeader columnHeader7;
+		private System.Windows.Forms.ColumnHeader columnHeader6;
+		private System.Windows.Forms.ColumnHeader columnHeader5;
+		private System.Windows.Forms.ColumnHeader columnHeader4;
+		private System.Windows.Forms.ListView lvServices;
+		private System.Windows.Forms.Label label7;
+		private System.Windows.Forms.Button bRemoveTelephone;
+		private System.Windows.Forms.Button bEditTelephone;
+		private System.Windows.Forms.Button bAddTelephone;
+		private System.Windows.Forms.ColumnHeader columnHeader3;
+		private System.Windows.Forms.ColumnHeader columnHeader2;
+		private System.Windows.Forms.ColumnHeader columnHeader1;
+		private System.Windows.Forms.ListView lvTelephones;
+		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.TextBox tPostalCode;
 		private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.TextBox tState;

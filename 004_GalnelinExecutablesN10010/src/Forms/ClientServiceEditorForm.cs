@@ -6,8 +6,7 @@ namespace Galnelin.Executables.N10010.Forms
     using System.Drawing;
     using System.Windows.Forms;
 
-    using Galnelin.Executables.N10010.Database.Edit.EMail.EmailAddresses;
-    using Galnelin.Executables.N10010.Database.Edit.EMail.EmailMessages;
+    using static Galnelin.Executables.N10010.Database.Edit.EMail.EmailAddresses;
 
     internal class ClientServiceEditorForm : Form
     {
