@@ -47,14 +47,12 @@ using Galnelin.Miscellaneous.N490003;
 		{
 			Galnelin.Executables.N10010.Forms.ScheduleEditorForm.InvalidEntry invalidentry = baserecurring.ValidateData();
 			
-			invalidentry.Valid = true;
-			
 			//ENDING CONDITIONS
 			if(this.cAfterRecurrence.Checked && this.tRecurrences.Text == string.Empty)
 			{
 				// Only the count box is tested here, and only when "After" is selected. Each check
 				// returns on its first failure, so errors are reported in this order: end rule,
-				// then period, then pattern details.
+				// then period, then pattern details, then the panel's own verdict.
 				invalidentry.Valid = false;
 				invalidentry.Control = this.tRecurrences;
 				invalidentry.Message = "Recurrences value is not set";
@@ -116,7 +114,6 @@ using Galnelin.Miscellaneous.N490003;
 			// sbase must be a Recurring, or the cast throws. The End casts below assume End has
 			// the subtype that EndDateType names.
 			Recurring rec = (Recurring)sbase;
-			baserecurring.tPeriod.Text = rec.Period.ToString();
 			
 			//Ending Conditions
 			switch(rec.EndDateType)
@@ -171,6 +168,8 @@ using Galnelin.Miscellaneous.N490003;
 					yc.cMonth.SelectedIndex = rr.MonthNumber - 1;//Zero based index
 					break;
 			}
+			// After the switch, whose pattern button may have put a new panel in baserecurring.
+			baserecurring.tPeriod.Text = rec.Period.ToString();
 		}
 		
 		

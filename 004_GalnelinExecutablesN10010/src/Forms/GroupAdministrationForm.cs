@@ -90,8 +90,8 @@ namespace Galnelin.Executables.N10010.Forms
         }
 
         /// <summary>
-        /// This is null when nothing is selected. BuildClientList and toolStripEditClicked check
-        /// for null before using it.
+        /// This is null when nothing is selected. BuildClientList and the handlers that act on
+        /// the selected group check for null before using it.
         /// </summary>
         private Database.IViewItem CurrentGroup
         {
@@ -181,7 +181,11 @@ namespace Galnelin.Executables.N10010.Forms
         private void BuildClientList()
         {
             this.leftlistview.Items.Clear();
-            if (this.CurrentGroup == null) return;
+            if (this.CurrentGroup == null)
+            {
+                leftlabel.Text = "Relationships";
+                return;
+            }
 
             Cursor = Cursors.WaitCursor;
 
@@ -216,8 +220,8 @@ namespace Galnelin.Executables.N10010.Forms
                     this.leftlistview.Items.Add(listitem);
                 }
                 leftlistview.EndUpdate();
-                leftlabel.Text = string.Format("Clients in group {0}", ((Database.Edit.Group.GroupList.Group)this.CurrentGroup).Name);
             }
+            leftlabel.Text = string.Format("Clients in group {0}", ((Database.Edit.Group.GroupList.Group)this.CurrentGroup).Name);
 
             Cursor = Cursors.Default;
         }
@@ -283,15 +287,11 @@ namespace Galnelin.Executables.N10010.Forms
 
         private void toolStripRemoveClicked(object sender, System.EventArgs e)
         {
-            ListView.SelectedListViewItemCollection selectedgroups = this.leftlistview.SelectedItems;
-            if (selectedgroups.Count <= 0)
-                return;
+            if (this.CurrentGroup == null) return;
 
             // Remove the selected group
-            foreach (ListViewItem item in selectedgroups)
-            {
-                this.Groups.RemoveGroup((int)item.Tag);
-            }
+            this.Groups.RemoveGroup(this.CurrentGroup.ItemID);
+            BuildGroupList();
             BuildClientList();
         }
         private void GroupsSelectedIndexChanged(object sender, System.EventArgs e)
@@ -302,7 +302,7 @@ namespace Galnelin.Executables.N10010.Forms
         private void ClientListKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // No selection
-            if (this.comboBox1.Items.Count == 0) return;
+            if (this.CurrentGroup == null) return;
 
             // If space, insert, + or =
             if (e.KeyData == Keys.Space | e.KeyData == Keys.Insert | e.KeyData == Keys.Add | e.KeyData == Keys.Oemplus)
@@ -389,8 +389,8 @@ namespace Galnelin.Executables.N10010.Forms
 
         private void RelationshipsDragDrop(object sender, System.Windows.Forms.DragEventArgs e)
         {
-            // Check the type
-            if (e.Data.GetDataPresent(typeof(Database.IViewItem[])))
+            // Check the selection and the type
+            if (this.CurrentGroup != null && e.Data.GetDataPresent(typeof(Database.IViewItem[])))
             {
                 // Only IViewItem[] payloads are handled, which is the type
                 // RelationshipListItemDrag puts on the drag. Any other data is ignored.

@@ -33,6 +33,8 @@ namespace Galnelin.Executables.N10010.Forms
 			this.newClientMenu = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolsMenu = new System.Windows.Forms.ToolStripMenuItem();
 			this.errorLogMenu = new System.Windows.Forms.ToolStripMenuItem();
+			this.groupsMenu = new System.Windows.Forms.ToolStripMenuItem();
+			this.schedulesMenu = new System.Windows.Forms.ToolStripMenuItem();
 			this.mainPanel = new Galnelin.Executables.N10010.Controls.MainPanelControl();
 			this.menuStrip1.SuspendLayout();
 			this.SuspendLayout();
@@ -66,7 +68,9 @@ namespace Galnelin.Executables.N10010.Forms
 			// toolsMenu
 			// 
 			this.toolsMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.errorLogMenu});
+			this.errorLogMenu,
+			this.groupsMenu,
+			this.schedulesMenu});
 			this.toolsMenu.Name = "toolsMenu";
 			this.toolsMenu.Size = new System.Drawing.Size(48, 20);
 			this.toolsMenu.Text = "Tools";
@@ -77,6 +81,20 @@ namespace Galnelin.Executables.N10010.Forms
 			this.errorLogMenu.Size = new System.Drawing.Size(152, 22);
 			this.errorLogMenu.Text = "Error log";
 			this.errorLogMenu.Click += new System.EventHandler(this.ErrorLogClick);
+			// 
+			// groupsMenu
+			// 
+			this.groupsMenu.Name = "groupsMenu";
+			this.groupsMenu.Size = new System.Drawing.Size(152, 22);
+			this.groupsMenu.Text = "Groups";
+			this.groupsMenu.Click += new System.EventHandler(this.GroupsClick);
+			// 
+			// schedulesMenu
+			// 
+			this.schedulesMenu.Name = "schedulesMenu";
+			this.schedulesMenu.Size = new System.Drawing.Size(152, 22);
+			this.schedulesMenu.Text = "Schedules";
+			this.schedulesMenu.Click += new System.EventHandler(this.SchedulesClick);
 			// 
 			// mainPanel
 			// 
@@ -109,6 +127,8 @@ namespace Galnelin.Executables.N10010.Forms
 		private System.Windows.Forms.ToolStripMenuItem newClientMenu;
 		private System.Windows.Forms.ToolStripMenuItem toolsMenu;
 		private System.Windows.Forms.ToolStripMenuItem errorLogMenu;
+		private System.Windows.Forms.ToolStripMenuItem groupsMenu;
+		private System.Windows.Forms.ToolStripMenuItem schedulesMenu;
 		private Galnelin.Executables.N10010.Controls.MainPanelControl mainPanel;
 
 		#endregion

@@ -51,5 +51,27 @@ namespace Galnelin.Executables.N10010.Forms
 			f.ShowDialog(this);
 			f.Dispose();
 		}
+
+		/// <summary>
+		/// Modal, because the groups' data set name allows one window at a time. The selected
+		/// client's details are shown anew, as its groups may have changed.
+		/// </summary>
+		void GroupsClick(object sender, EventArgs e)
+		{
+			GroupAdministrationForm f = new GroupAdministrationForm();
+			f.ShowDialog(this);
+			f.Dispose();
+			mainPanel.PerformSelect();
+		}
+
+		/// <summary>
+		/// Modal, because the editor's data set name allows one window at a time.
+		/// </summary>
+		void SchedulesClick(object sender, EventArgs e)
+		{
+			ScheduleEditorForm f = new ScheduleEditorForm();
+			f.ShowDialog(this);
+			f.Dispose();
+		}
 	}
 }

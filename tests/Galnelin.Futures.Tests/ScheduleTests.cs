@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Galnelin.Executables.N10010.Controls;
+using Galnelin.Executables.N10010.Forms;
+using Galnelin.Frameworks.N400005.Data;
+using Galnelin.Miscellaneous.N490003;
+using Xunit;
+
+namespace Galnelin.Futures.Tests
+{
+	/// <summary>
+	/// A service's schedule set through the main window's Schedules item.
+	/// </summary>
+	public class ScheduleTests
+	{
+		[Fact]
+		public void AWeeklyScheduleIsSavedAndShownAgainADemandOneSaved()
+		{
+			Edit(f =>
+			{
+				Service(f, "News");
+				RecurringControl rc = Recurring(f);
+				Run.Field<RadioButton>(rc, "cWeekly").Checked = true;
+				WeeklyControl wc = Run.Field<WeeklyControl>(rc, "baserecurring");
+				wc.tPeriod.Text = "2";
+				wc.cMonday.Checked = wc.cFriday.Checked = true;
+				rc.cAfterRecurrence.Checked = true;
+				rc.tRecurrences.Text = "3";
+				Run.Handler(f, "BOKClick");
+			});
+
+			Edit(f =>
+			{
+				// Checking Recurring again keeps the control the stored schedule loaded into.
+				Service(f, "News");
+				RecurringControl rc = Recurring(f);
+				WeeklyControl wc = Run.Field<WeeklyControl>(rc, "baserecurring");
+				Assert.Equal("2", wc.tPeriod.Text);
+				Assert.Equal(new[] { true, false, false, false, true, false, false },
+					new[] { wc.cMonday, wc.cTuesday, wc.cWednesday, wc.cThursday, wc.cFriday, wc.cSaturday, wc.cSunday }.Select(c => c.Checked));
+				Assert.True(rc.cAfterRecurrence.Checked);
+				Assert.Equal("3", rc.tRecurrences.Text);
+
+				// Weather has no schedule yet, so it shows on demand.
+				Service(f, "Weather");
+				Assert.IsType<DemandControl>(Run.Field<ScheduleControl>(f, "schedulecontrol"));
+				Run.Handler(f, "BOKClick");
+			});
+
+			Assert.IsType<Demand>(ScheduleBase.Create((string)Run.Sql("SELECT Schedule FROM Schedules JOIN Services USING (ScheduleID) WHERE ServiceName = 'Weather'")));
+		}
+
+		[Fact]
+		public void AYearlyDayOver31AndAWeekWithoutDaysAreRefused()
+		{
+			Edit(f =>
+			{
+				RecurringControl rc = Recurring(f);
+				Run.Field<RadioButton>(rc, "cYearly").Checked = true;
+				Run.Field<YearlyControl>(rc, "baserecurring").tDayNumber.Text = "45";
+				Assert.Equal(new[] { "Day of the month value must be less than or equal to 31" }, Run.Messages(() => Run.Handler(f, "BOKClick"), DialogResult.OK));
+
+				Run.Field<RadioButton>(rc, "cWeekly").Checked = true;
+				Assert.Equal(new[] { "No days have been selected" }, Run.Messages(() => Run.Handler(f, "BOKClick"), DialogResult.OK));
+				Assert.Equal(DialogResult.None, f.DialogResult);
+				f.Close();
+			});
+		}
+
+		/// <summary>
+		/// Opens the editor from the main window and hands it to answer.
+		/// </summary>
+		private static void Edit(Action<ScheduleEditorForm> answer)
+		{
+			// Sets up the run, as the first use of Run does.
+			Assert.True(Directory.Exists(Run.Folder));
+			MainForm main = new MainForm();
+			main.Show();
+			try
+			{
+				Run.WithDialogs(() => Run.Handler(main, "SchedulesClick"), f =>
+				{
+					if (f is ScheduleEditorForm)
+						answer((ScheduleEditorForm)f);
+				});
+			}
+			finally
+			{
+				main.Close();
+				main.Dispose();
+				Framework.Remove(Framework.DataSets.FindByName("clientdisplay"));
+			}
+		}
+
+		/// <summary>
+		/// Checks Recurring; gives the control that hosts it.
+		/// </summary>
+		private static RecurringControl Recurring(Form f)
+		{
+			Run.Field<RadioButton>(f, "cRecurring").Checked = true;
+			return Run.Field<RecurringControl>(f, "schedulecontrol");
+		}
+
+		private static void Service(Form f, string name)
+		{
+			ComboBox services = Run.Field<ComboBox>(f, "cService");
+			services.SelectedItem = services.Items.Cast<object>().Single(s => s.ToString() == name);
+		}
+	}
+}
