@@ -47,7 +47,8 @@ db.close()
 
 registry = os.path.join(run, "registry")
 write_key(registry, r"SOFTWARE\Galnelin\Futures",
-          {"DataInterface": "SQLConnector", "DataDriver": "MSAccessDriver", "DataSource": database})
+          {"DataInterface": "SQLConnector", "DataDriver": "MSAccessDriver", "DataSource": database,
+           "Password": args.password})
 write_key(registry, r"SOFTWARE\Galnelin\DataAccess\SQLConnector",
           {"Location": os.path.join(BIN, "Galnelin.Data.N430008.dll")})
 write_key(registry, r"SOFTWARE\Galnelin\DataAccess\MSAccessDriver",

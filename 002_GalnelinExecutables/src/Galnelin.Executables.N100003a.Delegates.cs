@@ -1,10 +1,10 @@
 using System;
 
-using Galnelin.Interfaces;
+using Galnelin.Interfaces.N200016;
 
 namespace Galnelin.Executables
 {
-	namespace Delegates
+	namespace N100003a.Delegates
 	{
 		class AlarmEventArgs : EventArgs
 		{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Galnelin.Executables.N100003.Collections
+namespace Galnelin.Executables.N100003a.Collections
 {
 	internal class AlarmTimer : IDisposable
 	{
@@ -29,7 +29,7 @@ namespace Galnelin.Executables.N100003.Collections
 			this.lockobject = new object();
 			this.alarms = new System.Collections.ArrayList();
 
-			XML.N470005.Node node = Resources.Settings.FindNode("props","resettime",false);
+			Galnelin.XML.N470005.Node node = Resources.Settings.FindNode("props","resettime",false);
 			DateTime at = Convert.ToDateTime(node.Value);
 
 			this.reset = new DateTime(DateTime.Today.Year,DateTime.Today.Month,DateTime.Today.Day,at.Hour,at.Minute,at.Second);
@@ -82,8 +82,6 @@ namespace Galnelin.Executables.N100003.Collections
 				return;
 
 			int size = this.alarms.Count;
-			if(size == 0)
-				return;
 
 			int comparer = 0;
 			lock(this.lockobject)
@@ -118,8 +116,7 @@ namespace Galnelin.Executables.N100003.Collections
 				}
 			}
 	
-			// This is checked only when the timer is running and holds at least one alarm, because
-			// of the early returns above.
+			// This is checked only when the timer is running, because of the early return above.
 			if(DateTime.Now > this.reset)
 			{
 				this.OnMidnightEvent(EventArgs.Empty);

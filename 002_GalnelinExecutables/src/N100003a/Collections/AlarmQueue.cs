@@ -55,8 +55,10 @@ namespace Galnelin.Executables.N100003a.Collections {
 					// Set Processing = false before waiting.
 					OnProcessingEvent(new Executables.N100003a.Delegates.ProcessingEventArgs(false));
 					// Wait releases lockobject so EnterQueue can enqueue and pulse, then takes the
-					// lock back before returning.
-					Monitor.Wait(lockobject);
+					// lock back before returning. An alarm entered between two rounds is queued
+					// already: its pulse found no one waiting.
+					if(q.Count == 0)
+						Monitor.Wait(lockobject);
 					// Break Wait if disposed.
 					if(this.isdisposed)
 						break;

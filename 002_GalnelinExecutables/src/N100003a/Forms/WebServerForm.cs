@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Galnelin.Resources;
-
 namespace Galnelin.Executables.N100003a.Forms
 {
     /// <summary>
@@ -136,10 +134,10 @@ namespace Galnelin.Executables.N100003a.Forms
             //
             // Position the form
             //
-            Settings.SetFormLocation(this);
+            Resources.Settings.SetFormLocation(this);
             // Restored on Load, when the designer's size and position are already applied and can
             // be overridden.
-            Settings.SetFormSize(this);
+            Resources.Settings.SetFormSize(this);
         }
 
         //----------------------------------------------------------------------------------------
@@ -148,10 +146,10 @@ namespace Galnelin.Executables.N100003a.Forms
             //
             // Store the current position
             //
-            Settings.StoreFormLocation(this);
+            Resources.Settings.StoreFormLocation(this);
             // Stored on every close, including Cancel and Escape, so the next opening reuses the
             // last placement and size.
-            Settings.StoreFromSize(this);
+            Resources.Settings.StoreFromSize(this);
         }
 
         //----------------------------------------------------------------------------------------

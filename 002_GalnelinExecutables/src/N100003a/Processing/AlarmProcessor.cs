@@ -62,24 +62,19 @@ namespace Galnelin.Executables.N100003a.Processing
 			// The dataset is created on the first load and reused; each later table is added to
 			// it.
 			if (this.data == null)
-				this.data = Framework.CreateDataSet(AlarmProcessor.DATASETNAME, Resources.dProvider, ResidencyType.Local);
+				this.data = Framework.CreateDataSet(AlarmProcessor.DATASETNAME, Resources.dProvider, ResidencyType.Resident);
 			this.data.Tables.Add(table);
 			this.data.Load(table);
 		}
 
 		private void CreateServiceRecords(ServiceInfo.Service[] services)
 		{
-			ClientInfo cclientinfo = null;
 			foreach (ServiceInfo.Service service in services)
 			{
 				if (service.RecordingType == Constants.RecordingType.Group)
 				{
-					// One client table is reused across group services and cleared before each
-					// reload, so clients of an earlier service are not counted again.
-					if (cclientinfo == null)
-						cclientinfo = new ClientInfo(service.ServiceID);
-					else
-						cclientinfo.Rows.Clear();
+					// Each group service loads a client table of its own.
+					ClientInfo cclientinfo = new ClientInfo(service.ServiceID);
 					this.LoadTable(cclientinfo);
 					foreach (ClientInfo.Client client in cclientinfo.Rows)
 					{

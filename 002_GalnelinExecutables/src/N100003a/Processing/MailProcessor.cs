@@ -10,6 +10,7 @@ using Galnelin.XML.N470005;
 using Galnelin.Executables.N100003a.Data;
 using Galnelin.Frameworks.N400005.Data;
 using MessageBase = Galnelin.Executables.N100003a.Data.MessageBase;
+using Encoding = System.Text.Encoding;
 
 namespace Galnelin.Executables.N100003a.Processing
 {
@@ -157,7 +158,7 @@ namespace Galnelin.Executables.N100003a.Processing
                 // RecordID becomes MessageID so the sent event in SendBatch can find the record
                 // again.
                 msg.MessageID = rec.RecordID;
-                msg.SendBlock = SendBlock.Destination;
+                msg.SendBlock = SendBlock.Individual;
                 msg.SenderName = sendername;
                 msg.SenderAddress = sender;
                 msg.Priority = (MailPriority)rec.Priority;
@@ -223,10 +224,10 @@ namespace Galnelin.Executables.N100003a.Processing
             }
             processor.MessageErrorEvent += new MessageErrorEventHandler((s, e) => {
             });
-            // Marks a record sent only on the MessageSent step. It stamps the local time, sets the
+            // Marks a record sent only on the End step. It stamps the local time, sets the
             // status and stores the message GUID.
             processor.MessageEvent += new MessageEventHandler((object sender, MessageEventArgs e) => {
-                if (e.Step == SendStep.MessageSent)
+                if (e.Step == SendStep.End)
                 {
                     RecordList.Record record = records.FindRecord(e.MessageBase.MessageID);
                     record.DateSent = DateTime.Now;
@@ -323,7 +324,7 @@ namespace Galnelin.Executables.N100003a.Processing
                 return;
             }
             this.records = new RecordList();
-            this.ds = Framework.CreateDataSet("mailprocessor", Resources.dProvider, ResidencyType.None);
+            this.ds = Framework.CreateDataSet("mailprocessor", Resources.dProvider, ResidencyType.Resident);
             this.records.AddToDataSet(this.ds);
             this.ds.Load();
             this.ProcessRecords();
@@ -345,7 +346,7 @@ namespace Galnelin.Executables.N100003a.Processing
             // The random generator is seeded from the low 31 bits of the clock ticks so the seed
             // is never negative.
             msg.MessageID = new Random((Int32)(DateTime.Now.Ticks & 0x7FFFFFFF)).Next();
-            msg.SendBlock = SendBlock.Destination;
+            msg.SendBlock = SendBlock.Individual;
             msg.SenderName = sendername;
             msg.SenderAddress = sender;
             msg.Subject = subject;

@@ -1,6 +1,7 @@
 using System;
 
 using Galnelin.Miscellaneous.N490003;
+using Galnelin.Miscellaneous.N490007;
 namespace Galnelin.Executables.N100003a.Processing 
 {
     /// <summary>
