@@ -20,13 +20,17 @@ namespace Galnelin.Tests
             public string Data;
         }
 
-        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        private readonly TcpListener listener;
         private readonly Thread thread;
         public readonly List<Mail> Mails = new List<Mail>();
         public readonly HashSet<string> Refused = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
-        public SmtpListener()
+        /// <summary>
+        /// Listens on the port, or on one the system chooses.
+        /// </summary>
+        public SmtpListener(int port = 0)
         {
+            listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             thread = new Thread(Run) { IsBackground = true };
             thread.Start();

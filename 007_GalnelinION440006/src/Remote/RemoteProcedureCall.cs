@@ -64,8 +64,12 @@ namespace Galnelin.IO.N440006.Remote
 				Galnelin.IO.N440006.XML.Deserializer _de = new Galnelin.IO.N440006.XML.Deserializer();
 				return _de.Deserialize(resultxml);
 			}
-			catch (System.Runtime.Remoting.RemotingException)
+			catch (System.Runtime.Remoting.RemotingException re)
 			{
+				// Mono's TCP channel reports a refused connection as a RemotingException with the
+				// socket error's message.
+				if (re.Message == new System.Net.Sockets.SocketException((int)System.Net.Sockets.SocketError.ConnectionRefused).Message)
+					throw new ConnectionNotAvailableException();
 				throw new Galnelin.Interfaces.N200014.ProtocolViolationException();
 			}
 			catch (System.Net.Sockets.SocketException)
