@@ -4,7 +4,6 @@ using System.IO;
 using System.Threading;
 using System.Xml;
 using Galnelin.Tests;
-using Mono.Data.Sqlite;
 using Xunit;
 
 namespace Galnelin.Courier.Tests
@@ -27,9 +26,7 @@ namespace Galnelin.Courier.Tests
 		/// </summary>
 		public CourierRun()
 		{
-			Process setup = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" \"{1}\"", Path.Combine(bin, "..", "..", "setup", "setup.py"), folder)) { UseShellExecute = false });
-			setup.WaitForExit();
-			Assert.Equal(0, setup.ExitCode);
+			RunFolder.Create(folder, null);
 			Setting("server/address", "127.0.0.1");
 			Setting("server/port", Smtp.Port.ToString());
 			Setting("remoting/tcpport", "0");
@@ -53,14 +50,7 @@ namespace Galnelin.Courier.Tests
 		/// </summary>
 		public object Sql(string sql, params object[] values)
 		{
-			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(folder, "Galnelin.db")))
-			{
-				connection.Open();
-				SqliteCommand command = new SqliteCommand(sql, connection);
-				for (int i = 0; i < values.Length; i++)
-					command.Parameters.AddWithValue("@p" + i, values[i]);
-				return command.ExecuteScalar();
-			}
+			return RunFolder.Sql(folder, sql, values);
 		}
 
 		public void Start()

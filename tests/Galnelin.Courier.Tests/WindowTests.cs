@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -16,7 +15,6 @@ using Galnelin.Executables.N100003a.Collections;
 using Galnelin.Executables.N100003a.Delegates;
 using Galnelin.Executables.N100003a.Forms;
 using Galnelin.Tests;
-using Mono.Data.Sqlite;
 using Xunit;
 using AppContext = Galnelin.Executables.N100003a.AppContext;
 
@@ -35,9 +33,7 @@ namespace Galnelin.Courier.Tests
 		{
 			// Mono reads this when the registry is first touched in the process.
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Folder, "registry"));
-			Process setup = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" \"{1}\"", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "setup", "setup.py"), Folder)) { UseShellExecute = false });
-			setup.WaitForExit();
-			Assert.Equal(0, setup.ExitCode);
+			RunFolder.Create(Folder, null);
 			XmlDocument settings = new XmlDocument();
 			settings.Load(Config);
 			settings.SelectSingleNode("/configuration/remoting/tcpport").InnerText = "0";
@@ -188,13 +184,7 @@ namespace Galnelin.Courier.Tests
 				Assert.Contains("check=\"" + !check + "\"", File.ReadAllText(Config));
 
 				DateTime due = DateTime.Today.AddMinutes(23 * 60 + 59);
-				using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(Folder, "Galnelin.db")))
-				{
-					connection.Open();
-					SqliteCommand command = new SqliteCommand("INSERT INTO Appointments (AppointmentID, AddressID, DueTime) VALUES (1, 1, @due)", connection);
-					command.Parameters.AddWithValue("@due", due);
-					command.ExecuteNonQuery();
-				}
+				RunFolder.Sql(Folder, "INSERT INTO Appointments (AppointmentID, AddressID, DueTime) VALUES (1, 1, @p0)", due);
 				menu[2].PerformClick();
 				Assert.False(timer.Enabled);
 				Assert.Empty(timer.GetAlarms());

@@ -1,10 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using Galnelin.Frameworks.N400005.Configuration;
 using Galnelin.Frameworks.N400005.Data;
-using Mono.Data.Sqlite;
+using Galnelin.Tests;
 using Xunit;
 
 // The tests share one database, and one of them takes it away for a while.
@@ -28,17 +27,8 @@ namespace Galnelin.Data.Tests
 		{
 			// Mono reads this when the registry is first touched in the process.
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Folder, "registry"));
-			string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../setup/setup.py");
-			Process p = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" \"{1}\" --password {2}", setup, Folder, Password)) { UseShellExecute = false, RedirectStandardError = true });
-			string error = p.StandardError.ReadToEnd();
-			p.WaitForExit();
-			Assert.True(p.ExitCode == 0, error);
-
-			using (SqliteConnection cn = new SqliteConnection("Data Source=" + Database))
-			{
-				cn.Open();
-				new SqliteCommand("CREATE TABLE Items (ID INTEGER PRIMARY KEY AUTOINCREMENT, ParentID INTEGER NOT NULL DEFAULT 0, Name TEXT)", cn).ExecuteNonQuery();
-			}
+			RunFolder.Create(Folder, Password);
+			RunFolder.Sql(Folder, "CREATE TABLE Items (ID INTEGER PRIMARY KEY AUTOINCREMENT, ParentID INTEGER NOT NULL DEFAULT 0, Name TEXT)");
 			Framework.Create();
 			// xunit runs the tests in an application domain of their own.
 			AppDomain.CurrentDomain.DomainUnload += delegate { Directory.Delete(Folder, true); };

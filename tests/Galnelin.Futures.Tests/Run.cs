@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Galnelin.Executables.N10010;
 using Galnelin.Frameworks.N400005.Data;
-using Mono.Data.Sqlite;
+using Galnelin.Tests;
 using Xunit;
 
 // The tests share one database and one data framework.
@@ -29,10 +28,7 @@ namespace Galnelin.Futures.Tests
 		{
 			// Mono reads this when the registry is first touched in the process.
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Folder, "registry"));
-			string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../setup/setup.py");
-			Process p = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" \"{1}\" --password {2}", setup, Folder, Password)) { UseShellExecute = false, RedirectStandardError = true });
-			p.WaitForExit();
-			Assert.True(p.ExitCode == 0, setup + p.StandardError.ReadToEnd());
+			RunFolder.Create(Folder, Password);
 
 			Sql(@"INSERT INTO Clients (ClientID, FullName, City) VALUES (1, 'Ann Archer', 'Austin'), (2, 'Bob Baker', 'Boston'), (3, 'Dora Dean', 'Denver');
 				INSERT INTO Services (ServiceID, ServiceName) VALUES (1, 'News'), (2, 'Weather');
@@ -64,11 +60,7 @@ namespace Galnelin.Futures.Tests
 		/// </summary>
 		internal static object Sql(string sql)
 		{
-			using (SqliteConnection cn = new SqliteConnection("Data Source=" + Path.Combine(Folder, "Galnelin.db")))
-			{
-				cn.Open();
-				return new SqliteCommand(sql, cn).ExecuteScalar();
-			}
+			return RunFolder.Sql(Folder, sql);
 		}
 
 		/// <summary>
