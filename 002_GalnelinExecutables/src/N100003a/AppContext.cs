@@ -141,26 +141,30 @@ namespace Galnelin.Executables.N100003a
 		}
 
 		/// <summary>
-		/// Runs on the queue's thread, one alarm at a time.
+		/// Runs on the queue's thread, one alarm at a time. The framework's data sets are not
+		/// shared between threads, so it takes the lock a requery on the timer's thread takes.
 		/// </summary>
 		private void ProcessAlarm(AlarmEventArgs e)
 		{
-			AlarmProcessor processor = new AlarmProcessor();
-			switch (e.Alarm.Type)
+			lock (this.timer)
 			{
-				case AlarmType.Appointment:
-					processor.CreateAppointmentRecords(e.Alarm.ObjectID);
-					break;
-				case AlarmType.Schedule:
-					processor.CreateScheduleRecords(e.Alarm.ObjectID);
-					break;
-				default:
-					processor.CreateServiceRecords(e.Alarm.ObjectID);
-					break;
+				AlarmProcessor processor = new AlarmProcessor();
+				switch (e.Alarm.Type)
+				{
+					case AlarmType.Appointment:
+						processor.CreateAppointmentRecords(e.Alarm.ObjectID);
+						break;
+					case AlarmType.Schedule:
+						processor.CreateScheduleRecords(e.Alarm.ObjectID);
+						break;
+					default:
+						processor.CreateServiceRecords(e.Alarm.ObjectID);
+						break;
+				}
+				processor.Save();
+				new MailProcessor().Send();
+				this.timer.Clean();
 			}
-			processor.Save();
-			new MailProcessor().Send();
-			this.timer.Clean();
 		}
 
 		/// <summary>
@@ -170,7 +174,7 @@ namespace Galnelin.Executables.N100003a
 		/// </summary>
 		private void Requery(DateTime from)
 		{
-			// Ticks overlap when a requery outlasts one.
+			// Ticks overlap when a requery outlasts one, and the queue's thread loads data too.
 			lock (this.timer)
 			{
 				DateTime end = DateTime.Today.AddDays(1);
