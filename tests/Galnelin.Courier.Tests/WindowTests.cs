@@ -16,6 +16,7 @@ using Galnelin.Executables.N100003a.Delegates;
 using Galnelin.Executables.N100003a.Forms;
 using Galnelin.Tests;
 using Xunit;
+using static Galnelin.Tests.FormDriver;
 using AppContext = Galnelin.Executables.N100003a.AppContext;
 
 namespace Galnelin.Courier.Tests
@@ -56,7 +57,7 @@ namespace Galnelin.Courier.Tests
 			Dialog(new WebServersForm(), f =>
 			{
 				Assert.Empty(List(f).Items);
-				Dialogs(() => Handler(f, "ToolStripAddClick"), d =>
+				WithDialogs(() => Handler(f, "ToolStripAddClick"), d =>
 				{
 					Assert.Equal(new[] { "Please provide a name for this Uri." }, Messages(() => Handler(d, "BSaveClick")));
 					((WebServerForm)d).UriName = "Here";
@@ -64,14 +65,14 @@ namespace Galnelin.Courier.Tests
 					Assert.Equal(new[] { "Uri is valid" }, Messages(() => Handler(d, "BPingClick")));
 					Handler(d, "BSaveClick");
 				});
-				Dialogs(() => Handler(f, "ToolStripAddClick"), d =>
+				WithDialogs(() => Handler(f, "ToolStripAddClick"), d =>
 				{
 					((WebServerForm)d).UriName = "There";
 					((WebServerForm)d).Uri = "192.0.2.1";
 					Handler(d, "BSaveClick");
 				});
 				List(f).Items[0].Selected = true;
-				Dialogs(() => Handler(f, "ListView1DoubleClick"), d =>
+				WithDialogs(() => Handler(f, "ListView1DoubleClick"), d =>
 				{
 					Assert.Equal("127.0.0.1", ((WebServerForm)d).Uri);
 					((WebServerForm)d).UriName = "Loopback";
@@ -175,7 +176,7 @@ namespace Galnelin.Courier.Tests
 				Assert.NotNull(icon.Icon);
 				bool check = Convert.ToBoolean(Resources.Settings.FindKeySection("webservers").Attributes[0].Value);
 
-				Dialogs(() => menu[0].PerformClick(), f =>
+				WithDialogs(() => menu[0].PerformClick(), f =>
 				{
 					Assert.IsType<WebServersForm>(f);
 					Handler(f, "ToolStripCheckClick");
@@ -195,7 +196,7 @@ namespace Galnelin.Courier.Tests
 				context.GetType().GetMethod("RunState", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(context, new object[] { new RunStateEventArgs(false) { Cancel = true } });
 				Assert.True(timer.Enabled);
 
-				Dialogs(() => Application.OnThreadException(new InvalidOperationException("Lost")), f =>
+				WithDialogs(() => Application.OnThreadException(new InvalidOperationException("Lost")), f =>
 				{
 					Assert.Equal("Lost", Field<TextBox>(f, "lMessage").Text);
 					Handler(f, "BCloseClick");
@@ -233,65 +234,8 @@ namespace Galnelin.Courier.Tests
 		/// </summary>
 		private static void Dialog(Form form, Action<Form> answer)
 		{
-			Dialogs(() => form.ShowDialog(), answer);
+			WithDialogs(() => form.ShowDialog(), answer);
 			form.Dispose();
-		}
-
-		/// <summary>
-		/// Runs action; each modal window it opens, message boxes too, goes once to answer.
-		/// </summary>
-		private static void Dialogs(Action action, Action<Form> answer)
-		{
-			List<Form> seen = new ArrayList(Application.OpenForms).Cast<Form>().ToList();
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-				{
-					if (f.Modal && !seen.Contains(f))
-					{
-						seen.Add(f);
-						answer(f);
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				action();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-		}
-
-		/// <summary>
-		/// Runs action and closes its message boxes; gives their texts, which Mono's message box
-		/// keeps in msgbox_text.
-		/// </summary>
-		private static string[] Messages(Action action)
-		{
-			List<string> texts = new List<string>();
-			Dialogs(action, f =>
-			{
-				texts.Add(Field<string>(f, "msgbox_text"));
-				f.DialogResult = DialogResult.OK;
-			});
-			return texts.ToArray();
-		}
-
-		private static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
-		/// <summary>
-		/// Calls a form's event handler as its control does.
-		/// </summary>
-		private static void Handler(object o, string name)
-		{
-			o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
 		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Galnelin.Executables.N10010;
 using Galnelin.Executables.N10010.Forms;
+using Galnelin.Tests;
 using Xunit;
 
 namespace Galnelin.Futures.Tests
@@ -25,12 +26,12 @@ namespace Galnelin.Futures.Tests
 		{
 			List<string> refused = null;
 			ClientEditorForm cef = Open();
-			Run.WithDialogs(() => Run.Handler(cef, "BAddTelephoneClick"), f =>
+			FormDriver.WithDialogs(() => FormDriver.Handler(cef, "BAddTelephoneClick"), f =>
 			{
-				refused = Run.Messages(() => Run.Handler(f, "BOKClick"), DialogResult.OK);
+				refused = FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK);
 				((TelephoneEditorForm)f).Number = "555-0102";
 				((TelephoneEditorForm)f).Description = "home";
-				Run.Handler(f, "BOKClick");
+				FormDriver.Handler(f, "BOKClick");
 			});
 			Save(cef);
 			// An empty number is refused, and the dialog stays open.
@@ -39,17 +40,17 @@ namespace Galnelin.Futures.Tests
 
 			cef = Open();
 			Assert.Equal("555-0102", Item(cef, "lvTelephones").Text);
-			Run.WithDialogs(() => Run.Handler(cef, "BEditTelephoneClick"), f =>
+			FormDriver.WithDialogs(() => FormDriver.Handler(cef, "BEditTelephoneClick"), f =>
 			{
 				((TelephoneEditorForm)f).IsDefault = true;
-				Run.Handler(f, "BOKClick");
+				FormDriver.Handler(f, "BOKClick");
 			});
 			Save(cef);
 			Assert.Equal("555-0102 home 1", Run.Sql("SELECT Number || ' ' || Description || ' ' || IsDefault FROM Telephones WHERE ClientID = 2"));
 
 			cef = Open();
 			Item(cef, "lvTelephones");
-			Run.Handler(cef, "BRemoveTelephoneClick");
+			FormDriver.Handler(cef, "BRemoveTelephoneClick");
 			Save(cef);
 			Assert.Equal(0L, Run.Sql("SELECT COUNT(*) FROM Telephones WHERE ClientID = 2"));
 		}
@@ -62,14 +63,14 @@ namespace Galnelin.Futures.Tests
 
 			ClientEditorForm cef = Open();
 			Assert.Equal("bob", Item(cef, "lvServices").SubItems[4].Text);
-			Run.WithDialogs(() => Run.Handler(cef, "BEditServiceClick"), f =>
+			FormDriver.WithDialogs(() => FormDriver.Handler(cef, "BEditServiceClick"), f =>
 			{
 				ClientServiceEditorForm csef = (ClientServiceEditorForm)f;
 				csef.Status = ClientServiceStatus.Inactive;
 				csef.Priority = PriorityType.High;
-				ComboBox emails = Run.Field<ComboBox>(f, "cEmailAddress");
+				ComboBox emails = FormDriver.Field<ComboBox>(f, "cEmailAddress");
 				emails.SelectedItem = emails.Items.Cast<object>().Single(a => a.ToString() == "bob2");
-				Run.Handler(f, "BOKClick");
+				FormDriver.Handler(f, "BOKClick");
 			});
 			Save(cef);
 			object saved = Run.Sql("SELECT Status || ' ' || Priority || ' ' || AddressID FROM ClientServices WHERE ClientServiceID = 20");
@@ -92,7 +93,7 @@ namespace Galnelin.Futures.Tests
 		/// </summary>
 		private static void Save(ClientEditorForm cef)
 		{
-			Run.Handler(cef, "BOKClick");
+			FormDriver.Handler(cef, "BOKClick");
 			Assert.Equal(DialogResult.OK, cef.DialogResult);
 			cef.Close();
 			cef.Dispose();
@@ -103,7 +104,7 @@ namespace Galnelin.Futures.Tests
 		/// </summary>
 		private static ListViewItem Item(ClientEditorForm cef, string list)
 		{
-			ListViewItem item = Assert.Single(Run.Field<ListView>(cef, list).Items.Cast<ListViewItem>());
+			ListViewItem item = Assert.Single(FormDriver.Field<ListView>(cef, list).Items.Cast<ListViewItem>());
 			item.Selected = true;
 			return item;
 		}

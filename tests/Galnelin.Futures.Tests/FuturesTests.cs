@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Galnelin.Executables.N10010.Controls;
 using Galnelin.Executables.N10010.Forms;
 using Galnelin.Frameworks.N400005.Data;
+using Galnelin.Tests;
 using Xunit;
 
 namespace Galnelin.Futures.Tests
@@ -24,7 +25,7 @@ namespace Galnelin.Futures.Tests
 			Assert.True(Directory.Exists(Run.Folder));
 			main = new MainForm();
 			main.Show();
-			panel = Run.Field<MainPanelControl>(main, "mainPanel");
+			panel = FormDriver.Field<MainPanelControl>(main, "mainPanel");
 			list = panel.listView1;
 		}
 
@@ -40,16 +41,16 @@ namespace Galnelin.Futures.Tests
 		{
 			LoginForm login = new LoginForm();
 			login.Password = Run.Password;
-			Assert.Contains("User name is required", Run.Messages(() => Run.Handler(login, "BSaveClick"), DialogResult.OK));
+			Assert.Contains("User name is required", FormDriver.Messages(() => FormDriver.Handler(login, "BSaveClick"), DialogResult.OK));
 			Assert.Equal(DialogResult.None, login.DialogResult);
 
 			login.UserID = "user";
 			login.Password = "wrong";
-			Assert.Contains("Login failed for user", Run.Messages(() => Run.Handler(login, "BSaveClick"), DialogResult.OK));
+			Assert.Contains("Login failed for user", FormDriver.Messages(() => FormDriver.Handler(login, "BSaveClick"), DialogResult.OK));
 			Assert.Equal(DialogResult.None, login.DialogResult);
 
 			login.Password = Run.Password;
-			Assert.Empty(Run.Messages(() => Run.Handler(login, "BSaveClick"), DialogResult.OK));
+			Assert.Empty(FormDriver.Messages(() => FormDriver.Handler(login, "BSaveClick"), DialogResult.OK));
 			Assert.Equal(DialogResult.OK, login.DialogResult);
 			login.Dispose();
 		}
@@ -71,26 +72,26 @@ namespace Galnelin.Futures.Tests
 		[Fact]
 		public void ANewClientIsSavedAndLocatedAnEditedOneSaved()
 		{
-			Run.WithDialogs(() => Run.Handler(main, "NewClientClick"), f =>
+			FormDriver.WithDialogs(() => FormDriver.Handler(main, "NewClientClick"), f =>
 			{
 				if (!(f is ClientEditorForm))
 					return;
 				// An empty name is refused, and the editor stays open.
-				Assert.Contains("Name is required.", Run.Messages(() => Run.Handler(f, "BOKClick"), DialogResult.OK));
-				Run.Field<TextBox>(f, "tName").Text = "Carl Cole";
-				Run.Field<TextBox>(f, "tCity").Text = "Chicago";
-				Run.Handler(f, "BOKClick");
+				Assert.Contains("Name is required.", FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK));
+				FormDriver.Field<TextBox>(f, "tName").Text = "Carl Cole";
+				FormDriver.Field<TextBox>(f, "tCity").Text = "Chicago";
+				FormDriver.Handler(f, "BOKClick");
 			});
 
 			Assert.Equal("Carl Cole", Assert.Single(list.SelectedItems.Cast<ListViewItem>()).Text);
 			Assert.Equal("Chicago", Run.Sql("SELECT City FROM Clients WHERE FullName = 'Carl Cole'"));
 
 			Item("Bob Baker").Selected = true;
-			Run.WithDialogs(() => Run.Handler(panel, "ListView1DoubleClick"), f =>
+			FormDriver.WithDialogs(() => FormDriver.Handler(panel, "ListView1DoubleClick"), f =>
 			{
-				Assert.Equal("Bob Baker", Run.Field<TextBox>(f, "tName").Text);
-				Run.Field<TextBox>(f, "tCity").Text = "Baltimore";
-				Run.Handler(f, "BOKClick");
+				Assert.Equal("Bob Baker", FormDriver.Field<TextBox>(f, "tName").Text);
+				FormDriver.Field<TextBox>(f, "tCity").Text = "Baltimore";
+				FormDriver.Handler(f, "BOKClick");
 			});
 
 			Assert.Equal("Baltimore", Item("Bob Baker").SubItems[2].Text);
@@ -102,7 +103,7 @@ namespace Galnelin.Futures.Tests
 		{
 			Item("Dora Dean").Selected = true;
 
-			Assert.Equal(new[] { "Confirm delete of client?" }, Run.Messages(() => Run.Handler(panel, "PDeleteClientClick"), DialogResult.Yes));
+			Assert.Equal(new[] { "Confirm delete of client?" }, FormDriver.Messages(() => FormDriver.Handler(panel, "PDeleteClientClick"), DialogResult.Yes));
 
 			Assert.DoesNotContain("Dora Dean", list.Items.Cast<ListViewItem>().Select(i => i.Text));
 			foreach (string table in new[] { "Clients", "Telephones", "Addresses", "ClientServices", "GroupRelationships", "Appointments" })
@@ -115,11 +116,11 @@ namespace Galnelin.Futures.Tests
 		{
 			ErrorlogForm log = new ErrorlogForm();
 			log.Show();
-			ListView errors = Run.Field<ListView>(log, "listView1");
+			ListView errors = FormDriver.Field<ListView>(log, "listView1");
 			Assert.Equal(new[] { "first", "second" }, errors.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).OrderBy(t => t));
 
 			errors.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "first").Selected = true;
-			Run.Handler(log, "ToolStripDeleteClick");
+			FormDriver.Handler(log, "ToolStripDeleteClick");
 			Assert.Equal("second", Assert.Single(errors.Items.Cast<ListViewItem>()).SubItems[1].Text);
 			log.Close();
 
@@ -133,7 +134,7 @@ namespace Galnelin.Futures.Tests
 
 		private Label[] Labels(string detail)
 		{
-			return Run.Field<Control>(Run.Field<DetailControl>(panel, detail), "panel3").Controls.Cast<Label>().ToArray();
+			return FormDriver.Field<Control>(FormDriver.Field<DetailControl>(panel, detail), "panel3").Controls.Cast<Label>().ToArray();
 		}
 	}
 }

@@ -7,6 +7,7 @@ using Galnelin.Executables.N10010.Controls;
 using Galnelin.Executables.N10010.Database;
 using Galnelin.Executables.N10010.Forms;
 using Galnelin.Frameworks.N400005.Data;
+using Galnelin.Tests;
 using Xunit;
 using Client = Galnelin.Executables.N10010.Policy.Client;
 
@@ -23,7 +24,7 @@ namespace Galnelin.Futures.Tests
 			Assert.True(Directory.Exists(Run.Folder));
 			MainForm main = new MainForm();
 			main.Show();
-			MainPanelControl panel = Run.Field<MainPanelControl>(main, "mainPanel");
+			MainPanelControl panel = FormDriver.Field<MainPanelControl>(main, "mainPanel");
 			try
 			{
 				Select(panel.listView1, "Ann Archer");
@@ -31,46 +32,46 @@ namespace Galnelin.Futures.Tests
 				Groups(main, f =>
 				{
 					// Nothing is selected yet: keys on the clients and drops do nothing.
-					Select(Run.Field<ListView>(f, "rightlistview"), "Bob Baker");
+					Select(FormDriver.Field<ListView>(f, "rightlistview"), "Bob Baker");
 					Call(f, "ClientListKeyDown", new KeyEventArgs(Keys.Insert));
 					Call(f, "RelationshipsDragDrop", Drag(1));
 
-					Run.WithDialogs(() => Run.Handler(f, "toolStripNewClicked"), g =>
+					FormDriver.WithDialogs(() => FormDriver.Handler(f, "toolStripNewClicked"), g =>
 					{
 						if (!(g is GroupForm))
 							return;
-						Assert.Contains("Name is required", Run.Messages(() => Run.Handler(g, "BSaveClick"), DialogResult.OK));
-						Run.Field<TextBox>(g, "textBox1").Text = "Walkers";
-						Run.Handler(g, "BSaveClick");
+						Assert.Contains("Name is required", FormDriver.Messages(() => FormDriver.Handler(g, "BSaveClick"), DialogResult.OK));
+						FormDriver.Field<TextBox>(g, "textBox1").Text = "Walkers";
+						FormDriver.Handler(g, "BSaveClick");
 					});
-					Assert.Equal("Clients in group Walkers", Run.Field<Label>(f, "leftlabel").Text);
+					Assert.Equal("Clients in group Walkers", FormDriver.Field<Label>(f, "leftlabel").Text);
 
 					Call(f, "ClientListKeyDown", new KeyEventArgs(Keys.Insert));
 					Call(f, "RelationshipsDragDrop", Drag(1));
 					Assert.Equal(new[] { "Client Bob Baker already is in group Walkers" },
-						Run.Messages(() => Call(f, "ClientListKeyDown", new KeyEventArgs(Keys.Insert)), DialogResult.OK));
+						FormDriver.Messages(() => Call(f, "ClientListKeyDown", new KeyEventArgs(Keys.Insert)), DialogResult.OK));
 					Assert.Equal(new[] { "Ann Archer", "Bob Baker" }, Names(f));
 
-					Select(Run.Field<ListView>(f, "leftlistview"), "Bob Baker");
+					Select(FormDriver.Field<ListView>(f, "leftlistview"), "Bob Baker");
 					Call(f, "RelationshipListKeyDown", new KeyEventArgs(Keys.Delete));
 					Assert.Equal(new[] { "Ann Archer" }, Names(f));
 
 					Call(f, "ToolStripSaveClick", EventArgs.Empty);
-					Assert.Empty(Run.Messages(() => f.Close(), DialogResult.No));
+					Assert.Empty(FormDriver.Messages(() => f.Close(), DialogResult.No));
 				});
 				Assert.Equal(new[] { "Friends", "Walkers" }, GroupLabels(panel));
 
 				Groups(main, f =>
 				{
-					ComboBox groups = Run.Field<ComboBox>(f, "comboBox1");
+					ComboBox groups = FormDriver.Field<ComboBox>(f, "comboBox1");
 					groups.SelectedItem = groups.Items.Cast<object>().Single(g => g.ToString() == "Walkers");
 					Assert.Equal(new[] { "Ann Archer" }, Names(f));
 
-					Run.WithDialogs(() => Run.Handler(f, "toolStripEditClicked"), g =>
+					FormDriver.WithDialogs(() => FormDriver.Handler(f, "toolStripEditClicked"), g =>
 					{
-						Assert.Equal("Walkers", Run.Field<TextBox>(g, "textBox1").Text);
-						Run.Field<TextBox>(g, "textBox1").Text = "Runners";
-						Run.Handler(g, "BSaveClick");
+						Assert.Equal("Walkers", FormDriver.Field<TextBox>(g, "textBox1").Text);
+						FormDriver.Field<TextBox>(g, "textBox1").Text = "Runners";
+						FormDriver.Handler(g, "BSaveClick");
 					});
 					Call(f, "TrashDragDrop", Drag(1));
 					Assert.Empty(Names(f));
@@ -78,10 +79,10 @@ namespace Galnelin.Futures.Tests
 					Assert.Equal(0L, Run.Sql("SELECT COUNT(*) FROM ClientGroupList WHERE GroupName = 'Runners'"));
 					Assert.Equal(1L, Run.Sql("SELECT COUNT(*) FROM Groups WHERE GroupName = 'Runners'"));
 
-					Run.Handler(f, "toolStripRemoveClicked");
+					FormDriver.Handler(f, "toolStripRemoveClicked");
 					Assert.Equal(new[] { "Friends" }, groups.Items.Cast<object>().Select(g => g.ToString()));
-					Assert.Equal("Relationships", Run.Field<Label>(f, "leftlabel").Text);
-					Assert.Equal(new[] { "Save changes?" }, Run.Messages(() => f.Close(), DialogResult.Yes));
+					Assert.Equal("Relationships", FormDriver.Field<Label>(f, "leftlabel").Text);
+					Assert.Equal(new[] { "Save changes?" }, FormDriver.Messages(() => f.Close(), DialogResult.Yes));
 				});
 				Assert.Equal(0L, Run.Sql("SELECT COUNT(*) FROM Groups WHERE GroupName IN ('Walkers', 'Runners')"));
 				Assert.Equal(new[] { "Friends" }, GroupLabels(panel));
@@ -99,7 +100,7 @@ namespace Galnelin.Futures.Tests
 		/// </summary>
 		private static void Groups(MainForm main, Action<Form> answer)
 		{
-			Run.WithDialogs(() => Run.Handler(main, "GroupsClick"), f =>
+			FormDriver.WithDialogs(() => FormDriver.Handler(main, "GroupsClick"), f =>
 			{
 				if (f is GroupAdministrationForm)
 					answer(f);
@@ -133,12 +134,12 @@ namespace Galnelin.Futures.Tests
 
 		private static string[] Names(Form f)
 		{
-			return Run.Field<ListView>(f, "leftlistview").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+			return FormDriver.Field<ListView>(f, "leftlistview").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
 		}
 
 		private static string[] GroupLabels(MainPanelControl panel)
 		{
-			return Run.Field<Control>(Run.Field<DetailControl>(panel, "groupdetail"), "panel3").Controls.Cast<Label>().Select(l => l.Text).OrderBy(t => t).ToArray();
+			return FormDriver.Field<Control>(FormDriver.Field<DetailControl>(panel, "groupdetail"), "panel3").Controls.Cast<Label>().Select(l => l.Text).OrderBy(t => t).ToArray();
 		}
 	}
 }

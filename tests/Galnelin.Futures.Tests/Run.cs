@@ -1,10 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using Galnelin.Executables.N10010;
 using Galnelin.Frameworks.N400005.Data;
 using Galnelin.Tests;
@@ -61,64 +56,6 @@ namespace Galnelin.Futures.Tests
 		internal static object Sql(string sql)
 		{
 			return RunFolder.Sql(Folder, sql);
-		}
-
-		/// <summary>
-		/// Runs action; every modal window it opens, message boxes too, goes once to answer.
-		/// </summary>
-		internal static void WithDialogs(Action action, Action<Form> answer)
-		{
-			List<Form> seen = new List<Form>(new ArrayList(Application.OpenForms).Cast<Form>());
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-				{
-					if (f.Modal && !seen.Contains(f))
-					{
-						seen.Add(f);
-						answer(f);
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				action();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-		}
-
-		/// <summary>
-		/// Runs action, answering its message boxes with result; gives their texts, which Mono's
-		/// message box keeps in msgbox_text.
-		/// </summary>
-		internal static List<string> Messages(Action action, DialogResult result)
-		{
-			List<string> texts = new List<string>();
-			WithDialogs(action, f =>
-			{
-				texts.Add(Field<string>(f, "msgbox_text"));
-				f.DialogResult = result;
-			});
-			return texts;
-		}
-
-		internal static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
-		/// <summary>
-		/// Calls a form's event handler as its control would.
-		/// </summary>
-		internal static void Handler(object o, string name)
-		{
-			o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
 		}
 	}
 }

@@ -6,6 +6,7 @@ using Galnelin.Executables.N10010.Controls;
 using Galnelin.Executables.N10010.Forms;
 using Galnelin.Frameworks.N400005.Data;
 using Galnelin.Miscellaneous.N490003;
+using Galnelin.Tests;
 using Xunit;
 
 namespace Galnelin.Futures.Tests
@@ -22,13 +23,13 @@ namespace Galnelin.Futures.Tests
 			{
 				Service(f, "News");
 				RecurringControl rc = Recurring(f);
-				Run.Field<RadioButton>(rc, "cWeekly").Checked = true;
-				WeeklyControl wc = Run.Field<WeeklyControl>(rc, "baserecurring");
+				FormDriver.Field<RadioButton>(rc, "cWeekly").Checked = true;
+				WeeklyControl wc = FormDriver.Field<WeeklyControl>(rc, "baserecurring");
 				wc.tPeriod.Text = "2";
 				wc.cMonday.Checked = wc.cFriday.Checked = true;
 				rc.cAfterRecurrence.Checked = true;
 				rc.tRecurrences.Text = "3";
-				Run.Handler(f, "BOKClick");
+				FormDriver.Handler(f, "BOKClick");
 			});
 
 			Edit(f =>
@@ -36,7 +37,7 @@ namespace Galnelin.Futures.Tests
 				// Checking Recurring again keeps the control the stored schedule loaded into.
 				Service(f, "News");
 				RecurringControl rc = Recurring(f);
-				WeeklyControl wc = Run.Field<WeeklyControl>(rc, "baserecurring");
+				WeeklyControl wc = FormDriver.Field<WeeklyControl>(rc, "baserecurring");
 				Assert.Equal("2", wc.tPeriod.Text);
 				Assert.Equal(new[] { true, false, false, false, true, false, false },
 					new[] { wc.cMonday, wc.cTuesday, wc.cWednesday, wc.cThursday, wc.cFriday, wc.cSaturday, wc.cSunday }.Select(c => c.Checked));
@@ -45,8 +46,8 @@ namespace Galnelin.Futures.Tests
 
 				// Weather has no schedule yet, so it shows on demand.
 				Service(f, "Weather");
-				Assert.IsType<DemandControl>(Run.Field<ScheduleControl>(f, "schedulecontrol"));
-				Run.Handler(f, "BOKClick");
+				Assert.IsType<DemandControl>(FormDriver.Field<ScheduleControl>(f, "schedulecontrol"));
+				FormDriver.Handler(f, "BOKClick");
 			});
 
 			Assert.IsType<Demand>(ScheduleBase.Create((string)Run.Sql("SELECT Schedule FROM Schedules JOIN Services USING (ScheduleID) WHERE ServiceName = 'Weather'")));
@@ -58,12 +59,12 @@ namespace Galnelin.Futures.Tests
 			Edit(f =>
 			{
 				RecurringControl rc = Recurring(f);
-				Run.Field<RadioButton>(rc, "cYearly").Checked = true;
-				Run.Field<YearlyControl>(rc, "baserecurring").tDayNumber.Text = "45";
-				Assert.Equal(new[] { "Day of the month value must be less than or equal to 31" }, Run.Messages(() => Run.Handler(f, "BOKClick"), DialogResult.OK));
+				FormDriver.Field<RadioButton>(rc, "cYearly").Checked = true;
+				FormDriver.Field<YearlyControl>(rc, "baserecurring").tDayNumber.Text = "45";
+				Assert.Equal(new[] { "Day of the month value must be less than or equal to 31" }, FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK));
 
-				Run.Field<RadioButton>(rc, "cWeekly").Checked = true;
-				Assert.Equal(new[] { "No days have been selected" }, Run.Messages(() => Run.Handler(f, "BOKClick"), DialogResult.OK));
+				FormDriver.Field<RadioButton>(rc, "cWeekly").Checked = true;
+				Assert.Equal(new[] { "No days have been selected" }, FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK));
 				Assert.Equal(DialogResult.None, f.DialogResult);
 				f.Close();
 			});
@@ -80,7 +81,7 @@ namespace Galnelin.Futures.Tests
 			main.Show();
 			try
 			{
-				Run.WithDialogs(() => Run.Handler(main, "SchedulesClick"), f =>
+				FormDriver.WithDialogs(() => FormDriver.Handler(main, "SchedulesClick"), f =>
 				{
 					if (f is ScheduleEditorForm)
 						answer((ScheduleEditorForm)f);
@@ -99,13 +100,13 @@ namespace Galnelin.Futures.Tests
 		/// </summary>
 		private static RecurringControl Recurring(Form f)
 		{
-			Run.Field<RadioButton>(f, "cRecurring").Checked = true;
-			return Run.Field<RecurringControl>(f, "schedulecontrol");
+			FormDriver.Field<RadioButton>(f, "cRecurring").Checked = true;
+			return FormDriver.Field<RecurringControl>(f, "schedulecontrol");
 		}
 
 		private static void Service(Form f, string name)
 		{
-			ComboBox services = Run.Field<ComboBox>(f, "cService");
+			ComboBox services = FormDriver.Field<ComboBox>(f, "cService");
 			services.SelectedItem = services.Items.Cast<object>().Single(s => s.ToString() == name);
 		}
 	}
