@@ -56,6 +56,24 @@ namespace Galnelin.Courier.Tests
 		}
 
 		[Fact]
+		public void EveryAppointmentDueBeforeTheStartIsMailedOnceThoughTheResetTimeHasPassed()
+		{
+			using (CourierRun run = new CourierRun())
+			{
+				// Enough that the queue processes while the first tick still fires them, and the
+				// reset requery of that tick follows.
+				for (int i = 1; i <= 60; i++)
+					run.Sql(DUE, i, 1, DateTime.Today.AddSeconds(i));
+				run.Start();
+
+				run.WaitFor("SELECT COUNT(*) FROM Records WHERE Status = 1", 60);
+				System.Threading.Thread.Sleep(1000);
+				Assert.Equal(60, run.Smtp.Mails.Count);
+				Assert.Equal(60L, run.Sql("SELECT COUNT(*) FROM Records"));
+			}
+		}
+
+		[Fact]
 		public void AnEmptyServerAddressSendsNothing()
 		{
 			using (CourierRun run = new CourierRun())

@@ -78,10 +78,13 @@ namespace Galnelin.Executables.N100003a.Collections
 
 		private void Tick(object state)
 		{
-			if(!this.running)
+			// A tick that finds the previous one still running (firing blocks while the queue
+			// processes) returns, so the reset below follows every alarm that fell due before it.
+			if(!this.running || System.Threading.Interlocked.Exchange(ref this.ticking, 1) == 1)
 				return;
 
-			int size = this.alarms.Count;
+			Interfaces.N200016.IAlarm[] due = this.GetAlarms();
+			int size = due.Length;
 
 			int comparer = 0;
 			lock(this.lockobject)
@@ -94,23 +97,19 @@ namespace Galnelin.Executables.N100003a.Collections
 				Interfaces.N200016.IAlarm process = null;
 				for(int i=0;i < size;i++)
 				{
-					// The count was captured before the loop, so this skips indexes lost if alarms
-					// are removed while the loop runs.
-					if(i < this.alarms.Count)
+					// A copy of the list, so alarms that Clean removes while the loop runs shift none.
+					process = due[i];
+					if(process.Enabled)
 					{
-						process = (Interfaces.N200016.IAlarm) this.alarms[i];
-						if(process.Enabled)
+						DateTime duetime = process.DueTime;
+						if(duetime.CompareTo(DateTime.Now) == -1)
 						{
-							DateTime duetime = process.DueTime;
-							if(duetime.CompareTo(DateTime.Now) == -1)
-							{
-								Console.WriteLine("Triggering alarm {0}",process.ObjectID);
-								// Disabled before the event is raised, so a slow handler cannot
-								// get the same alarm again on the next tick; Clean later removes
-								// it.
-								process.Enabled = false;
-								this.OnAlarmEvent(new Delegates.AlarmEventArgs(process));
-							}
+							Console.WriteLine("Triggering alarm {0}",process.ObjectID);
+							// Disabled before the event is raised, so a slow handler cannot
+							// get the same alarm again on the next tick; Clean later removes
+							// it.
+							process.Enabled = false;
+							this.OnAlarmEvent(new Delegates.AlarmEventArgs(process));
 						}
 					}
 				}
@@ -125,6 +124,7 @@ namespace Galnelin.Executables.N100003a.Collections
 				// today, then at 00:00.
 				this.reset = DateTime.Today.AddDays(1);
 			}
+			this.ticking = 0;
 		}
 
 		internal void Add(Interfaces.N200016.IAlarm alarm)
@@ -228,5 +228,6 @@ namespace Galnelin.Executables.N100003a.Collections
 		private object lockobject;
 		private DateTime reset;
 		private int delay = 1000;
+		private int ticking;
 	}
 }
