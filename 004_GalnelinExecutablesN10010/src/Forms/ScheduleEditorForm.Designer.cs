@@ -41,7 +41,7 @@ namespace Galnelin.Executables.N10010.Forms
 			// 
 			this.bCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.bCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.bCancel.Location = new System.Drawing.Point(177, 342);
+			this.bCancel.Location = new System.Drawing.Point(177, 402);
 			this.bCancel.Name = "bCancel";
 			this.bCancel.Size = new System.Drawing.Size(72, 23);
 			this.bCancel.TabIndex = 5;
@@ -51,7 +51,7 @@ namespace Galnelin.Executables.N10010.Forms
 			// bOK
 			// 
 			this.bOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-			this.bOK.Location = new System.Drawing.Point(99, 342);
+			this.bOK.Location = new System.Drawing.Point(99, 402);
 			this.bOK.Name = "bOK";
 			this.bOK.Size = new System.Drawing.Size(72, 23);
 			this.bOK.TabIndex = 4;
@@ -102,7 +102,7 @@ namespace Galnelin.Executables.N10010.Forms
 			// 
 			this.panel1.Location = new System.Drawing.Point(9, 66);
 			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(330, 240);
+			this.panel1.Size = new System.Drawing.Size(330, 300);
 			this.panel1.TabIndex = 3;
 			// 
 			// ScheduleEditorForm
@@ -111,7 +111,7 @@ namespace Galnelin.Executables.N10010.Forms
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.bCancel;
-			this.ClientSize = new System.Drawing.Size(348, 375);
+			this.ClientSize = new System.Drawing.Size(348, 435);
 			this.Controls.Add(this.panel1);
 			this.Controls.Add(this.cRecurring);
 			this.Controls.Add(this.cDemand);
