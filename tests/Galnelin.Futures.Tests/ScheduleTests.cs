@@ -27,6 +27,7 @@ namespace Galnelin.Futures.Tests
 				WeeklyControl wc = FormDriver.Field<WeeklyControl>(rc, "baserecurring");
 				wc.tPeriod.Text = "2";
 				wc.cMonday.Checked = wc.cFriday.Checked = true;
+				FormDriver.Click(wc.cThursday);
 				rc.cAfterRecurrence.Checked = true;
 				rc.tRecurrences.Text = "3";
 				FormDriver.Handler(f, "BOKClick");
@@ -39,7 +40,7 @@ namespace Galnelin.Futures.Tests
 				RecurringControl rc = Recurring(f);
 				WeeklyControl wc = FormDriver.Field<WeeklyControl>(rc, "baserecurring");
 				Assert.Equal("2", wc.tPeriod.Text);
-				Assert.Equal(new[] { true, false, false, false, true, false, false },
+				Assert.Equal(new[] { true, false, false, true, true, false, false },
 					new[] { wc.cMonday, wc.cTuesday, wc.cWednesday, wc.cThursday, wc.cFriday, wc.cSaturday, wc.cSunday }.Select(c => c.Checked));
 				Assert.True(rc.cAfterRecurrence.Checked);
 				Assert.Equal("3", rc.tRecurrences.Text);

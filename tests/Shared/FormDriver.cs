@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -69,6 +70,19 @@ namespace Galnelin.Tests
 		internal static void Handler(object o, string name)
 		{
 			o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// Clicks the middle of control as the mouse does: the click goes to the control shown at that
+		/// point of its form, so one hidden or cut off by its parents is not reached.
+		/// </summary>
+		internal static void Click(Control control)
+		{
+			Point p = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+			Control at = control.FindForm();
+			for (Control child; (child = at.GetChildAtPoint(at.PointToClient(p), GetChildAtPointSkip.Invisible)) != null; )
+				at = child;
+			at.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(at, new object[] { EventArgs.Empty });
 		}
 	}
 }
