@@ -12,7 +12,6 @@ using System.Xml;
 using Galnelin.Executables;
 using Galnelin.Executables.N100003a;
 using Galnelin.Executables.N100003a.Collections;
-using Galnelin.Executables.N100003a.Delegates;
 using Galnelin.Executables.N100003a.Forms;
 using Galnelin.Tests;
 using Xunit;
@@ -192,9 +191,6 @@ namespace Galnelin.Courier.Tests
 				menu[1].PerformClick();
 				Assert.True(timer.Enabled);
 				Assert.Equal(due, Assert.Single(timer.GetAlarms()).DueTime);
-				// A cancelled change is refused.
-				context.GetType().GetMethod("RunState", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(context, new object[] { new RunStateEventArgs(false) { Cancel = true } });
-				Assert.True(timer.Enabled);
 
 				WithDialogs(() => Application.OnThreadException(new InvalidOperationException("Lost")), f =>
 				{

@@ -39,7 +39,7 @@ namespace Galnelin.Executables.N10010.Forms
 
 		private void LoadData()
 		{
-			DataView view = new DataView(log, DataRowState.Original | DataRowState.Added | DataRowState.Modified);
+			DataView view = new DataView(log, DataRowState.Original);
 
 			listView1.BeginUpdate();
 			listView1.Items.Clear();

@@ -21,7 +21,7 @@ namespace Galnelin.Executables.N10010.Forms
 			Properties.Settings.SetFormSize(this);
 			Properties.Settings.SetFormLocation(this);
 
-			// The query and filter select nothing yet: every client is listed.
+			// The list makes no criteria of the query and filter: every client is listed.
 			mainPanel.SetClientList(string.Empty, 0);
 		}
 

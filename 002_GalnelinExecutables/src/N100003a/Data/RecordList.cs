@@ -44,14 +44,7 @@ namespace Galnelin.Executables.N100003a.Data
 			internal DateTime DateSent
 			{
 				get { return this.datesent; }
-				set
-				{
-					DataRowChangingEventArgs e = this.RowChangingEvent(value);
-					if (e.Cancel) return;
-					DateTime old = this.datesent;
-					this.datesent = value;
-					this.OnChanged(e, old);
-				}
+				set { this.Set(ref this.datesent, value); }
 			}
 
 			/// <summary>
@@ -60,27 +53,13 @@ namespace Galnelin.Executables.N100003a.Data
 			internal bool Status
 			{
 				get { return this.status; }
-				set
-				{
-					DataRowChangingEventArgs e = this.RowChangingEvent(value);
-					if (e.Cancel) return;
-					bool old = this.status;
-					this.status = value;
-					this.OnChanged(e, old);
-				}
+				set { this.Set(ref this.status, value); }
 			}
 
 			internal string MessageID
 			{
 				get { return this.messageid; }
-				set
-				{
-					DataRowChangingEventArgs e = this.RowChangingEvent(value);
-					if (e.Cancel) return;
-					string old = this.messageid;
-					this.messageid = value;
-					this.OnChanged(e, old);
-				}
+				set { this.Set(ref this.messageid, value); }
 			}
 		}
 

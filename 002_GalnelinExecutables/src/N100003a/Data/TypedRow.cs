@@ -27,5 +27,17 @@ namespace Galnelin.Executables.N100003a.Data
 		{
 			return this.id;
 		}
+
+		/// <summary>
+		/// Sets a field as the framework tracks changes: a loaded row becomes Modified.
+		/// </summary>
+		protected void Set<T>(ref T field, T value)
+		{
+			DataRowChangingEventArgs e = this.RowChangingEvent(value);
+			if (e.Cancel) return;
+			object old = field;
+			field = value;
+			this.OnChanged(e, old);
+		}
 	}
 }

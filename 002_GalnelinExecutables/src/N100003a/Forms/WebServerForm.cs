@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
+using static Galnelin.Executables.N100003a.Resources;
+
 namespace Galnelin.Executables.N100003a.Forms
 {
     /// <summary>
@@ -134,10 +136,10 @@ namespace Galnelin.Executables.N100003a.Forms
             //
             // Position the form
             //
-            Resources.Settings.SetFormLocation(this);
+            Settings.SetFormLocation(this);
             // Restored on Load, when the designer's size and position are already applied and can
             // be overridden.
-            Resources.Settings.SetFormSize(this);
+            Settings.SetFormSize(this);
         }
 
         //----------------------------------------------------------------------------------------
@@ -146,10 +148,10 @@ namespace Galnelin.Executables.N100003a.Forms
             //
             // Store the current position
             //
-            Resources.Settings.StoreFormLocation(this);
+            Settings.StoreFormLocation(this);
             // Stored on every close, including Cancel and Escape, so the next opening reuses the
             // last placement and size.
-            Resources.Settings.StoreFromSize(this);
+            Settings.StoreFromSize(this);
         }
 
         //----------------------------------------------------------------------------------------

@@ -8,8 +8,8 @@ namespace Galnelin.Executables.N100003a.Processing
 	using System;
 
 	/// <summary>
-	/// Builds outgoing delivery records into one local dataset, shared by every load until Save
-	/// removes it.
+	/// Builds outgoing delivery records into one dataset, shared by every load until Save removes
+	/// it.
 	/// </summary>
 	internal class AlarmProcessor
 	{

@@ -11,7 +11,7 @@ namespace Galnelin.Executables.N10010.Database.Readonly.Clients
 	internal class MaxiClientList : TypedTable
 	{
 		/// <summary>
-		/// Query and Filter are kept for the criteria, which do not use them yet: every client is
+		/// The main window sets Query and Filter; no criteria are made from them, so every client is
 		/// loaded.
 		/// </summary>
 		internal string Query;

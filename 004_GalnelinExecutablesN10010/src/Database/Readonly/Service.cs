@@ -29,9 +29,6 @@ namespace Galnelin.Executables.N10010.Database.Readonly.Service
 		{
 			return new DataField[] {
 				new DataField("ClientServiceID", typeof(int), true),
-				new DataField("ClientID", typeof(int), false),
-				new DataField("ServiceID", typeof(int), false),
-				new DataField("AddressID", typeof(int), false),
 				new DataField("ServiceName", typeof(string), false),
 				new DataField("Status", typeof(int), false) };
 		}
@@ -50,27 +47,18 @@ namespace Galnelin.Executables.N10010.Database.Readonly.Service
 
 		internal class ClientService : TypedRow
 		{
-			private int clientid;
-			private int serviceid;
-			private int addressid;
 			private string servicename;
 			private ClientServiceStatus status;
 
 			[Constructor(0)]
-			internal ClientService(int clientserviceid, int clientid, int serviceid, int addressid, string servicename, int status)
+			internal ClientService(int clientserviceid, string servicename, int status)
 			{
 				id = clientserviceid;
-				this.clientid = clientid;
-				this.serviceid = serviceid;
-				this.addressid = addressid;
 				this.servicename = servicename;
 				this.status = (ClientServiceStatus)status;
 			}
 
 			internal int ClientServiceID { get { return id; } }
-			internal int ClientID { get { return clientid; } }
-			internal int ServiceID { get { return serviceid; } }
-			internal int AddressID { get { return addressid; } }
 			internal string ServiceName { get { return servicename; } }
 			internal ClientServiceStatus Status { get { return status; } }
 		}
