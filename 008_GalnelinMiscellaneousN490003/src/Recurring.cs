@@ -255,13 +255,13 @@ namespace Galnelin.Miscellaneous.N490003
 
         /// <summary>
         /// The next run day on or after today, as a one-element array; empty once the end rule is
-        /// met or when no day within Period years matches.
+        /// met, when Period is below 1 or when no day within Period years matches.
         /// </summary>
         public override DateTime[] NextDates()
         {
             // Run days before today count towards Occurrences.
             int done = 0;
-            for (DateTime day = created; day < DateTime.Today.AddDays(366 * period); day = day.AddDays(1))
+            for (DateTime day = created; period > 0 && day < DateTime.Today.AddDays(366 * period); day = day.AddDays(1))
             {
                 if (!Matches(day))
                 {

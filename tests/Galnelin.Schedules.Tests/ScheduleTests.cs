@@ -50,6 +50,8 @@ namespace Galnelin.Schedules.Tests
             Recurring otherday = New(RecurrenceType.Daily, 2);
             ((Recurring.Daily)otherday.Recurrence).AllowWeekends = true;
             data.Add(Created(otherday, 1), 1);
+            // A period below 1 runs on no day.
+            data.Add(Created(New(RecurrenceType.Daily, 0), 1), -1);
 
             Recurring weekly = New(RecurrenceType.Weekly, 1);
             ((Recurring.Weekly)weekly.Recurrence).WeekDays = Day(today.AddDays(5)) | Day(today.AddDays(3));
