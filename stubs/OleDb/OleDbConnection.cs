@@ -38,14 +38,18 @@ namespace System.Data.OleDb
 
 		public void Open()
 		{
-			// SQLite reads Data Source and passes over the Jet keys; unlike Jet, it would create a
-			// missing file.
-			sqlite = new SqliteConnection(ConnectionString + ";FailIfMissing=True");
+			// SQLite gets only the Data Source: it refuses a Jet key with an empty value, such as an
+			// empty password. Unlike Jet, it would create a missing file.
+			OleDbConnectionStringBuilder jet = new OleDbConnectionStringBuilder(ConnectionString);
+			sqlite = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = (string)jet["Data Source"], FailIfMissing = true }.ConnectionString);
 			sqlite.Open();
 			SqliteCommand cmd = new SqliteCommand("SELECT Password FROM JetPassword", sqlite);
 			object password = cmd.ExecuteScalar();
 			cmd.Dispose();
-			if(!object.Equals(password, new OleDbConnectionStringBuilder(ConnectionString)["Jet OLEDB:Database Password"]))
+			// The builder leaves out a key with an empty value: no password is the empty one.
+			object given;
+			jet.TryGetValue("Jet OLEDB:Database Password", out given);
+			if(!object.Equals(password, given ?? string.Empty))
 			{
 				Close();
 				throw new OleDbException("Not a valid password.");

@@ -17,6 +17,7 @@ namespace Galnelin.Data.Tests
 		{
 			Assert.Equal(0, Framework.TryLogin(Chain.Provider, Chain.Credentials));
 			Assert.Equal(1, Framework.TryLogin(Chain.Provider, new NetworkCredential("user", "wrong")));
+			Assert.Equal(1, Framework.TryLogin(Chain.Provider, new NetworkCredential("user", "")));
 			// The driver is no IData plug-in.
 			Assert.Equal(3, Framework.TryLogin(new ChainProvider("MSAccessDriver"), Chain.Credentials));
 
