@@ -75,6 +75,19 @@ namespace Galnelin.Data.Tests
 		}
 
 		[Fact]
+		public void QueryGroupsTheValuesOfEachCriterion()
+		{
+			ItemQuery.Run(OperationType.Create, "Name", "group1");
+			ItemQuery.Run(OperationType.Create, "Name", "group2");
+			DataCriteria both = new DataCriteria("Name", typeof(string), new object[] { "group1", "group2" });
+			DataCriteria second = new DataCriteria("Name", typeof(string), new object[] { "group2" });
+
+			Assert.Equal("group2", ItemQuery.Run(OperationType.Read, "Name", null, both, second));
+			ItemQuery.Run(OperationType.Delete, "Name", null, both, second);
+			Assert.Equal("group1", ItemQuery.Run(OperationType.Read, "Name", null, both));
+		}
+
+		[Fact]
 		public void QueryCreatesReadsUpdatesAndDeletes()
 		{
 			ItemQuery.Run(OperationType.Create, "Name", "q1");

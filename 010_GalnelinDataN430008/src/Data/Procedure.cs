@@ -234,11 +234,12 @@ namespace Galnelin.Data.N430008.Data
                 ddl.Append(" WHERE ");
                 ddl.Append("(");
                 // Values within one criterion are joined by OR, and criteria are joined by AND.
-                // For example, A in (1,2) and B=3 gives "(((A=@A) OR (A=@A)) AND (B=@B))".
+                // For example, A in (1,2) and B=3 gives "(((A=@A) OR (A=@A)) AND ((B=@B)))".
                 foreach (DataCriteria criterion in criteria)
                 {
-                    // A criterion with an empty Values array appends nothing but may still be
-                    // followed by " AND ", which leaves malformed SQL.
+                    // A criterion with an empty Values array appends "()", which leaves malformed
+                    // SQL.
+                    ddl.Append("(");
                     object[] vals = criterion.Values;
                     foreach (object val in vals)
                     {
@@ -272,6 +273,7 @@ namespace Galnelin.Data.N430008.Data
                             ddl.Append(" OR "); // NOTE: assume criterion values connected by OR
                         }
                     }
+                    ddl.Append(")");
                     if (Array.IndexOf(criteria, criterion) < criteria.Length - 1)
                     {
                         ddl.Append(" AND "); // NOTE: criteria connected by AND
