@@ -149,8 +149,7 @@ namespace Galnelin.Frameworks.N400005.Data
         }
 
         /// <summary>
-        /// Restores fields from the accept-time baseline; before any accept the baseline is empty
-        /// and fields are set to null.
+        /// Restores fields and state from the accept-time baseline.
         /// </summary>
         internal void RejectChanges()
         {

@@ -301,9 +301,9 @@ namespace Galnelin.Frameworks.N400005.Data
                     else if (!(row is DataRow)) { throw new InvalidOperationException("Incompatible DataRow type returned"); }
 
                     this.parent.Rows.Add(row);
-                    // Rows created by the provider are marked Original so they do not count as
-                    // pending changes.
-                    row.RowState = DataRowState.Original;
+                    // Rows created by the provider are accepted, so they do not count as pending
+                    // changes and their loaded values are the baseline RejectChanges restores.
+                    row.AcceptChanges();
                 }
             }
             object[] IDataTable.GetChanges(int level)
