@@ -398,10 +398,18 @@ namespace Galnelin.Frameworks.N400005.Data
             }
         }
 
+        /// <summary>
+        /// Rows added since the last accept are removed; the others get their baseline back.
+        /// </summary>
         internal void RejectChanges()
         {
-            foreach (DataRow row in List)
+            foreach (DataRow row in ToArray())
             {
+                if (row.RowState == DataRowState.Added)
+                {
+                    Remove(row);
+                    continue;
+                }
                 row.RejectChanges();
             }
         }
