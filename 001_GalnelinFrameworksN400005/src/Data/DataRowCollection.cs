@@ -253,7 +253,7 @@ namespace Galnelin.Frameworks.N400005.Data
                 System.Collections.Comparer comparer = new System.Collections.Comparer(System.Globalization.CultureInfo.CurrentCulture);
                 if (comparer.Compare(oldvalue, proposed) != 0)
                 {
-                    Framework.UpdateRelated(table, oldvalue, proposed);
+                    Framework.UpdateRelated(table, e.Row, oldvalue, proposed);
                 }
             }
         }

@@ -279,7 +279,7 @@ namespace Galnelin.Frameworks.N400005.Data
             void IDataTable.UpdatePrimary(object oldvalue, object newvalue)
             {
                 // Passes a changed primary value to the framework so related rows can follow it.
-                Framework.UpdateRelated(this.parent, oldvalue, newvalue);
+                Framework.UpdateRelated(this.parent, null, oldvalue, newvalue);
             }
             void IDataTable.CreateRow(object[] args)
             {

@@ -160,10 +160,15 @@ namespace Galnelin.Frameworks.N400005.Data
 
         /// <summary>
         /// Stores the old and new key values, then runs the updates before the deletes; the deletes
-        /// still search by the old value.
+        /// still search by the old value. A changed row reaches the related rows only when its
+        /// parent field holds the new value; a new identity comes without a row.
         /// </summary>
-        public void UpdateRelated(object oldvalue, object newvalue)
+        public void UpdateRelated(DataRow row, object oldvalue, object newvalue)
         {
+            if (row != null && !object.Equals(row.GetType().GetProperty(parentfield, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(row, null), newvalue))
+            {
+                return;
+            }
             this.originalvalue = oldvalue;
             this.currentvalue = newvalue;
             UpdateRelatedParents();

@@ -190,7 +190,7 @@ namespace Galnelin.Frameworks.N400005.Data
         /// The first loop only checks whether any relation has this table as parent, so a table
         /// with none returns at once.
         /// </summary>
-        internal static void UpdateRelated(DataTable table, object oldvalue, object newvalue)
+        internal static void UpdateRelated(DataTable table, DataRow row, object oldvalue, object newvalue)
         {
             bool related = false;
             foreach (ForeignKeyRelation r in ForeignKeys)
@@ -211,7 +211,7 @@ namespace Galnelin.Frameworks.N400005.Data
             {
                 if (r.ParentTable == table)
                 {
-                    r.UpdateRelated(oldvalue, newvalue);
+                    r.UpdateRelated(row, oldvalue, newvalue);
                 }
             }
         }
