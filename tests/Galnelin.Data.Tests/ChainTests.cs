@@ -75,6 +75,42 @@ namespace Galnelin.Data.Tests
 		}
 
 		[Fact]
+		public void LoadedRowsRejectTheirChangesAndFollowTheirParentOnlyThroughItsKey()
+		{
+			Items items = new Items();
+			Chain.NewDataSet().Tables.Add(items);
+			Item saved = items.Add(0, "parent"), savedchild = items.Add(0, "child");
+			items.DataSet.Save();
+			// The parent's other field holds the same value as the child's key.
+			saved.ParentID = saved.ID;
+			savedchild.ParentID = saved.ID;
+			items.DataSet.Save();
+			Items parents = new Items(new DataCriteria("ID", typeof(int), new object[] { saved.ID }));
+			Items children = new Items(new DataCriteria("ID", typeof(int), new object[] { savedchild.ID }));
+			DataSet ds = Chain.NewDataSet();
+			ds.Tables.AddRange(new DataTable[] { children, parents });
+			Framework.ForeignKeys.Add(new ForeignKeyRelation("CascadeChild", parents, "ID", children, "ParentID", AcceptRejectRule.Cascade));
+			ds.Load();
+			Item parent = (Item)parents.Rows[0], child = (Item)children.Rows[0];
+
+			parent.Name = "changed";
+			children.Add(parent.ID, "added");
+			ds.RejectChanges();
+			Assert.Equal("parent", parent.Name);
+			Assert.Equal(DataRowState.Original, parent.RowState);
+			Assert.Same(child, Assert.Single(children.Rows.ToArray()));
+
+			parent.ParentID = 0;
+			Assert.Equal(parent.ID, child.ParentID);
+			Assert.Equal(DataRowState.Original, child.RowState);
+
+			parent.Delete();
+			Assert.Equal(DataRowState.Deleted, child.RowState);
+			ds.Save();
+			Assert.Empty(Load(new DataCriteria("ID", typeof(int), new object[] { parent.ID, child.ID })).Rows.ToArray());
+		}
+
+		[Fact]
 		public void QueryGroupsTheValuesOfEachCriterion()
 		{
 			ItemQuery.Run(OperationType.Create, "Name", "group1");

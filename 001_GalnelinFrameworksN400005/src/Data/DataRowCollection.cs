@@ -288,7 +288,7 @@ namespace Galnelin.Frameworks.N400005.Data
                 return;
             }
             // Related data is processed before the row's own state changes.
-            Framework.DeleteRelated(table, false);
+            Framework.DeleteRelated(table, e.Row);
 
             if (e.Row.RowState == DataRowState.Added)
             {

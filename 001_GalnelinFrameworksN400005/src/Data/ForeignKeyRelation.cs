@@ -85,24 +85,22 @@ namespace Galnelin.Frameworks.N400005.Data
             }
         }
 
-        internal void DeleteRelatedChildren()
+        /// <summary>
+        /// Deletes the children holding the parent row's key, unless already deleted.
+        /// </summary>
+        internal void DeleteRelatedChildren(DataRow prow)
         {
             Comparer comparer = new Comparer(CultureInfo.CurrentCulture);
             BindingFlags bindings = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
             if (rule == AcceptRejectRule.Cascade)
             {
-                foreach (DataRow prow in parent.Rows)
+                DataRow[] rows = ChildRelations(comparer, bindings, prow.GetType().GetProperty(parentfield, bindings).GetValue(prow, null));
+                foreach (DataRow row in rows)
                 {
-                    // The child lookup ignores the parent row being visited and repeats once per
-                    // parent row.
-                    DataRow[] rows = ChildRelations(comparer, bindings, originalvalue);
-                    foreach (DataRow row in rows)
+                    if (row.RowState != DataRowState.Deleted)
                     {
-                        if (row.RowState == DataRowState.Deleted)
-                        {
-                            row.Delete();
-                        }
+                        row.Delete();
                     }
                 }
             }
@@ -174,7 +172,6 @@ namespace Galnelin.Frameworks.N400005.Data
             UpdateRelatedParents();
             UpdateRelatedChildren();
             DeleteRelatedParents();
-            DeleteRelatedChildren();
         }
     }
 }

@@ -170,10 +170,9 @@ namespace Galnelin.Frameworks.N400005.Data
         }
 
         /// <summary>
-        /// The remove flag is not read; every relation whose parent is this table deletes its
-        /// children.
+        /// Every relation whose parent is this table deletes the row's children.
         /// </summary>
-        internal static void DeleteRelated(DataTable table, bool remove)
+        internal static void DeleteRelated(DataTable table, DataRow row)
         {
             foreach (ForeignKeyRelation r in ForeignKeys)
             {
@@ -181,7 +180,7 @@ namespace Galnelin.Frameworks.N400005.Data
                 //Parent, then delete all children
                 if (r.ParentTable == table)
                 {
-                    r.DeleteRelatedChildren();
+                    r.DeleteRelatedChildren(row);
                 }
             }
         }
