@@ -51,6 +51,13 @@ namespace Galnelin.Courier.Tests
 					}
 				}
 				Assert.Equal(new object[] { 1, "Appointment", due }, alarms);
+				// A second client calls its own address, where nothing answers.
+				free.Start();
+				IPEndPoint elsewhere = (IPEndPoint)free.LocalEndpoint;
+				free.Stop();
+				IRemoteProcedureCall other = new RemoteProcedureCall();
+				other.Initialize(Galnelin.Interfaces.N200014.ProtocolType.Tcp, elsewhere, 5000);
+				Assert.Throws<ConnectionNotAvailableException>(() => other.Call(new NetworkCredential("", ""), "GetAlarms", new object[0]));
 
 				Assert.Equal(new object[] { false }, Call("RunState", false));
 				Assert.Empty(Call("GetAlarms"));

@@ -14,10 +14,11 @@ namespace Galnelin.IO.N440006.Remote
 	[Serializable]
 	public class RemoteProcedureCall : IRemoteProcedureCall
 	{
-		private static System.Net.IPAddress ipaddress;
-		private static int port;
+		private System.Net.IPAddress ipaddress;
+		private int port;
 		private static bool initialized = false;
-		private static ProtocolType conntype;
+		private static readonly object registration = new object();
+		private ProtocolType conntype;
 
 		public RemoteProcedureCall()
 		{
@@ -25,18 +26,19 @@ namespace Galnelin.IO.N440006.Remote
 
 		void IRemoteProcedureCall.Initialize(ProtocolType connectiontype, System.Net.IPEndPoint address, int connectiontimeout)
 		{
-			// Don't initialize again if this object has already been initialized from a previous request
-			if (initialized)
-				return;
-
 			ipaddress = address.Address;
 			port = address.Port;
 			conntype = connectiontype;
 
-			RegisterChannels(connectiontimeout);
+			// The channel is registered once for the process, with the first instance's timeout
+			lock (registration)
+			{
+				if (!initialized)
+					RegisterChannels(connectiontimeout);
 
-			// Don't initialize again
-			initialized = true;
+				// Don't register again
+				initialized = true;
+			}
 		}
 
 		private void RegisterChannels(int connectiontimeout)
