@@ -75,6 +75,7 @@ namespace Galnelin.Courier.Tests
 				Assert.Equal(new object[] { true }, Call("Send", "ann@example.com,bob@example.com", "Hello", "World", false));
 				Assert.Equal(new[] { "5550001@sms.example", "ann@example.com", "bob@example.com" }, run.Smtp.Mails.Select(m => m.To.Single()));
 				Assert.Contains("World", run.Smtp.Mails[2].Data);
+				Assert.Equal(new object[] { true }, Call("Send", "carl@example.com", null, "No subject", false));
 				Assert.Empty(Call("NoSuchMethod"));
 			}
 			// Killed a moment ago.

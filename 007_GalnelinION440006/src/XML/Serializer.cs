@@ -40,8 +40,9 @@ namespace Galnelin.IO.N440006.XML
 				foreach (object o in parameters)
 				{
 					xw.WriteStartElement("param");
-					xw.WriteAttributeString("value", o.ToString());
-					xw.WriteAttributeString("type", o.GetType().Name);
+					// A null goes as an empty string
+					xw.WriteAttributeString("value", Convert.ToString(o));
+					xw.WriteAttributeString("type", (o ?? String.Empty).GetType().Name);
 					xw.WriteEndElement();
 				}
 			}

@@ -40,12 +40,12 @@ namespace Galnelin.Executables.N100003a.XML
             //parameter nodes added
             if (parameters != null)
             {
-                //parameters have attributes for value and for their type
+                //parameters have attributes for value and for their type, a null goes as an empty string
                 foreach (object parameter in parameters)
                 {
                     xw.WriteStartElement("param");
-                    xw.WriteAttributeString("value", parameter.ToString());
-                    xw.WriteAttributeString("type", parameter.GetType().Name);
+                    xw.WriteAttributeString("value", Convert.ToString(parameter));
+                    xw.WriteAttributeString("type", (parameter ?? string.Empty).GetType().Name);
                     xw.WriteEndElement();
                 }
             }
