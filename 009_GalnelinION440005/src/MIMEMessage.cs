@@ -92,9 +92,10 @@ namespace Galnelin.IO.N440005 {
 			sb = new StringBuilder();
 			
 			sb.AppendFormat("Subject: {0}\r\n", Subject);
-			// The zz00 pattern writes the hour offset followed by two zeros, e.g. +02 becomes
-			// +0200.
-			sb.AppendFormat("Date: {0}\r\n", DateTime.Now.ToString("ddd, dd MMM yyyy HH:mm:ss zz00"));
+			// English names, and the offset in hours and minutes without its colon, e.g. +05:30
+			// becomes +0530.
+			string date = DateTime.Now.ToString("ddd, dd MMM yyyy HH:mm:ss zzz", System.Globalization.CultureInfo.InvariantCulture);
+			sb.AppendFormat("Date: {0}\r\n", date.Remove(date.Length - 3, 1));
 			sb.AppendFormat("Message-ID: {0}\r\n", MessageGuid);
 			// These header lines go into the body text, not into the mail's own headers.
 			sb.AppendFormat("From: \"{0}\" <{1}>\r\n", SenderName, SenderAddress);
@@ -116,21 +117,29 @@ namespace Galnelin.IO.N440005 {
 
 			}
 
-			// Set encoding
+			// Set encoding; the body is encoded from its us-ascii bytes
 			sb.Append("Content-Transfer-Encoding: ");
-			// Only the header name is written; the body is appended as given, not encoded.
+			byte[] bytes = System.Text.Encoding.ASCII.GetBytes(message ?? String.Empty);
+			string body = String.Empty;
 			switch (encoding) {
 				case Encoding.QuotedPrintable:
 					sb.Append("quoted-printable");
+					// '=' and control characters are escaped; a soft break keeps lines within 76 characters
+					foreach (byte b in bytes) {
+						string c = (b == '=' || b == 127 || (b < ' ' && b != '\t' && b != '\r' && b != '\n')) ? String.Format("={0:X2}", b) : ((char) b).ToString();
+						int column = body.Length - body.LastIndexOf('\n') - 1;
+						body += (b != '\r' && b != '\n' && column + c.Length > 75) ? "=\r\n" + c : c;
+					}
 					break;
 				case Encoding.Base64:
 					sb.Append("base64");
+					body = Convert.ToBase64String(bytes, Base64FormattingOptions.InsertLineBreaks);
 					break;
 			}
 			
 			// A blank line separates the headers from the body.
 			sb.Append("\r\n\r\n");
-			sb.Append(message);
+			sb.Append(body);
 		}
 		public override string Message() {
 			PreProcessMessage();

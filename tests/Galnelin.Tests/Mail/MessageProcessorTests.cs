@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net.Mail;
 using Galnelin.IO.N440005;
@@ -35,6 +36,16 @@ namespace Galnelin.Tests.Mail
                 Assert.Equal(new[] { "Begin 1", "End 1", "Begin 1", "Begin 1", "End 1", "Begin 2", "End 2" }, steps.ToArray());
                 Assert.Equal(new MessageBase[] { first }, errors.ToArray());
             }
+        }
+
+        [Fact]
+        public void MimeMessageBodyIsEncodedAsItsHeaderSays()
+        {
+            MIMEMessage mime = new MIMEMessage { Body = "Total = 10", Encoding = Encoding.Base64 };
+            string text = mime.Message();
+            Assert.Equal("Total = 10", System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(text.Substring(text.IndexOf("\r\n\r\n") + 4))));
+            mime.Encoding = Encoding.QuotedPrintable;
+            Assert.EndsWith("\r\n\r\nTotal =3D 10", mime.Message());
         }
     }
 }
