@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Galnelin.Executables.N10010.Controls;
 using Galnelin.Executables.N10010.Forms;
@@ -55,20 +56,36 @@ namespace Galnelin.Futures.Tests
 		}
 
 		[Fact]
-		public void AYearlyDayOver31AndAWeekWithoutDaysAreRefused()
+		public void DaysOutside1To31AndAWeekWithoutDaysAreRefusedAMonthPickedByKeyIsSaved()
 		{
 			Edit(f =>
 			{
 				RecurringControl rc = Recurring(f);
 				FormDriver.Field<RadioButton>(rc, "cYearly").Checked = true;
-				FormDriver.Field<YearlyControl>(rc, "baserecurring").tDayNumber.Text = "45";
-				Assert.Equal(new[] { "Day of the month value must be less than or equal to 31" }, FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK));
+				foreach (string day in new[] { "45", "0" })
+				{
+					FormDriver.Field<YearlyControl>(rc, "baserecurring").tDayNumber.Text = day;
+					Assert.Equal(new[] { "Day of the month value must be from 1 to 31" }, FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK));
+				}
+
+				FormDriver.Field<RadioButton>(rc, "cMonthly").Checked = true;
+				FormDriver.Field<MonthlyControl>(rc, "baserecurring").tDayNumber.Text = "0";
+				Assert.Equal(new[] { "Day of the month is missing" }, FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK));
 
 				FormDriver.Field<RadioButton>(rc, "cWeekly").Checked = true;
 				Assert.Equal(new[] { "No days have been selected" }, FormDriver.Messages(() => FormDriver.Handler(f, "BOKClick"), DialogResult.OK));
 				Assert.Equal(DialogResult.None, f.DialogResult);
-				f.Close();
+
+				// The M key in the month box, as the keyboard sends it, picks March.
+				FormDriver.Field<RadioButton>(rc, "cYearly").Checked = true;
+				YearlyControl yc = FormDriver.Field<YearlyControl>(rc, "baserecurring");
+				yc.tDayNumber.Text = "12";
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(yc.cMonth, new object[] { Message.Create(yc.cMonth.Handle, 0x0102, (IntPtr)'M', IntPtr.Zero) });
+				FormDriver.Handler(f, "BOKClick");
 			});
+
+			Recurring saved = (Recurring)ScheduleBase.Create((string)Run.Sql("SELECT Schedule FROM Schedules JOIN Services USING (ScheduleID) WHERE ServiceName = 'News'"));
+			Assert.Equal(3, ((Recurring.Yearly)saved.Recurrence).MonthNumber);
 		}
 
 		/// <summary>

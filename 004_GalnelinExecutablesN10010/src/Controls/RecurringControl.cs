@@ -85,7 +85,8 @@ using Galnelin.Miscellaneous.N490003;
 			//MONTHLY
 			else if(baserecurring is Galnelin.Executables.N10010.Controls.MonthlyControl)
 			{
-				if(((Galnelin.Executables.N10010.Controls.MonthlyControl)baserecurring).tDayNumber.Text == string.Empty)
+				if(((Galnelin.Executables.N10010.Controls.MonthlyControl)baserecurring).tDayNumber.Text == string.Empty ||
+				   Convert.ToInt32(((Galnelin.Executables.N10010.Controls.MonthlyControl)baserecurring).tDayNumber.Text) < 1)
 				{
 					invalidentry.Valid = false;
 					invalidentry.Control = ((Galnelin.Executables.N10010.Controls.MonthlyControl)baserecurring).tDayNumber;

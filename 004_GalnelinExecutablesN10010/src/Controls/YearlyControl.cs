@@ -64,11 +64,11 @@ using Galnelin.Miscellaneous.N490003;
 				return invalid;
 			}
 			
-			if(Convert.ToInt32(tDayNumber.Text) > 31)
+			if(Convert.ToInt32(tDayNumber.Text) < 1 || Convert.ToInt32(tDayNumber.Text) > 31)
 			{
 				invalid.Valid = false;
 				invalid.Control = this.tDayNumber;
-				invalid.Message = "Day of the month value must be less than or equal to 31";
+				invalid.Message = "Day of the month value must be from 1 to 31";
 				return invalid;
 			}
 			
@@ -146,6 +146,7 @@ using Galnelin.Miscellaneous.N490003;
 			// 
 			// cMonth
 			// 
+			this.cMonth.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cMonth.FormattingEnabled = true;
 			this.cMonth.Items.AddRange(new object[] {
 									"January",
