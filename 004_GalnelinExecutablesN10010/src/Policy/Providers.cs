@@ -369,7 +369,7 @@ namespace Galnelin.Executables.N10010.Policy
 		internal void RemoveRecords(int[] recordid)
 		{
 			Database.Edit.Recording.Recorder.Record r = null;
-			for (int i = 0; i < this.recordings.Rows.Count; i++)
+			for (int i = this.recordings.Rows.Count - 1; i >= 0; i--)
             {
                 r = (Database.Edit.Recording.Recorder.Record)this.recordings.Rows[i];
                 if (Array.IndexOf<int>(recordid, r.RecordID) > -1)
