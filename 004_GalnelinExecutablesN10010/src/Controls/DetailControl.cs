@@ -180,6 +180,8 @@ namespace Galnelin.Executables.N10010.Controls
 		internal void Clear()
 		{
 			panel3.Controls.Clear();
+			foreach(Control c in list)
+				c.Dispose();
 			list.Clear();
 		}
 

@@ -171,6 +171,9 @@ namespace Galnelin.Executables.N10010.Controls
 				int clientid = (int)l.Tag;
 				d.DeleteClients(new int[] {clientid});
 				LoadData();
+
+				servicedetail.Clear();
+				groupdetail.Clear();
 			}
 		}
 

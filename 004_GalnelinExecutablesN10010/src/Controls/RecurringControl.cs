@@ -249,6 +249,7 @@ using Galnelin.Miscellaneous.N490003;
 			// The pattern handlers run on every state change and always build a fresh panel.
 			// Anything typed into the previous panel is dropped.
 			DailyControl scontrol = new DailyControl();
+			if(baserecurring != null) baserecurring.Dispose();
 			baserecurring = scontrol;
 			scontrol.Dock = DockStyle.Fill;
 			panel1.Controls.Clear();
@@ -258,6 +259,7 @@ using Galnelin.Miscellaneous.N490003;
 		void CWeeklyCheckedChanged(object sender, EventArgs e)
 		{
 			WeeklyControl scontrol = new WeeklyControl();
+			if(baserecurring != null) baserecurring.Dispose();
 			baserecurring = scontrol;
 			scontrol.Dock = DockStyle.Fill;
 			panel1.Controls.Clear();
@@ -267,6 +269,7 @@ using Galnelin.Miscellaneous.N490003;
 		void CMonthlyCheckedChanged(object sender, EventArgs e)
 		{
 			MonthlyControl scontrol = new MonthlyControl();
+			if(baserecurring != null) baserecurring.Dispose();
 			baserecurring = scontrol;
 			scontrol.Dock = DockStyle.Fill;
 			panel1.Controls.Clear();
@@ -276,6 +279,7 @@ using Galnelin.Miscellaneous.N490003;
 		void CYearlyCheckedChanged(object sender, EventArgs e)
 		{
 			YearlyControl scontrol = new YearlyControl();
+			if(baserecurring != null) baserecurring.Dispose();
 			baserecurring = scontrol;
 			scontrol.Dock = DockStyle.Fill;
 			panel1.Controls.Clear();
