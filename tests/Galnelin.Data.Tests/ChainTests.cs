@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net;
 using Galnelin.Frameworks.N400005.Data;
@@ -34,22 +35,27 @@ namespace Galnelin.Data.Tests
 		}
 
 		[Fact]
-		public void SaveGivesTheNewIdentityToTheRowAndThroughTheForeignKeyToItsChild()
+		public void SaveGivesTheNewIdentitiesThroughTheForeignKeysToChildAndGrandchild()
 		{
-			Items parents = new Items(), children = new Items();
+			Items parents = new Items(), children = new Items(), grandchildren = new Items(), other = new Items();
 			DataSet ds = Chain.NewDataSet();
-			ds.Tables.AddRange(new DataTable[] { children, parents });
+			// Listed child first; the save writes each parent before its child.
+			ds.Tables.AddRange(new DataTable[] { grandchildren, parents, children, other });
 			Framework.ForeignKeys.Add(new ForeignKeyRelation("ParentChild", parents, "ID", children, "ParentID", AcceptRejectRule.Cascade));
+			Framework.ForeignKeys.Add(new ForeignKeyRelation("ChildGrandchild", children, "ID", grandchildren, "ParentID", AcceptRejectRule.Cascade));
+			// Removing another table leaves these keys.
+			ds.Tables.Remove(other);
 			Item parent = parents.Add(0, "parent");
 			Item child = children.Add(parent.ID, "child");
+			Item grandchild = grandchildren.Add(child.ID, "grandchild");
 
 			ds.Save();
 
 			Assert.True(parent.ID > 0);
 			Assert.Equal(parent.ID, child.ParentID);
 			Assert.Equal(DataRowState.Original, child.RowState);
-			Items loaded = Load(new DataCriteria("ParentID", typeof(int), new object[] { parent.ID }));
-			Assert.Equal(child.ID, ((Item)Assert.Single(loaded.Rows.ToArray())).ID);
+			Items loaded = Load(new DataCriteria("ParentID", typeof(int), new object[] { parent.ID, child.ID }));
+			Assert.Equal(new int[] { child.ID, grandchild.ID }, Array.ConvertAll(loaded.Rows.ToArray(), r => ((Item)r).ID));
 		}
 
 		[Fact]

@@ -109,20 +109,23 @@ namespace Galnelin.Frameworks.N400005.Data
             //no need to sort empty or 1 element lists
             if (tablelist.Length < 2) { return; }
             //move all parent args prior to the child tables
-            for (int x = 0; x < tablelist.Length; x++)
+            // A swap can put an earlier pair out of order again, so the pass is repeated once per
+            // table, as often as the longest parent chain needs; a cycle of keys cannot hang it.
+            for (int pass = 0; pass < tablelist.Length; pass++)
             {
-                // Each pair is checked against the current positions, so one pass of swaps handles
-                // direct links; a longer parent chain can still end up out of order after a later
-                // swap.
-                for (int y = 0; y < tablelist.Length; y++)
+                for (int x = 0; x < tablelist.Length; x++)
                 {
-                    if (this.IsAParentOf(tablelist[x], tablelist[y]))
+                    // Each pair is checked against the current positions.
+                    for (int y = 0; y < tablelist.Length; y++)
                     {
-                        int firsttable = Array.IndexOf<DataTable>(tablelist, tablelist[x]);
-                        int secondtable = Array.IndexOf<DataTable>(tablelist, tablelist[y]);
-                        // Only swaps when the parent currently sits after the child, for example
-                        // parent at 3 and child at 1 become parent at 1 and child at 3.
-                        if (firsttable > secondtable) { this.SwitchTables(tablelist, tablelist[y], tablelist[x]); }
+                        if (this.IsAParentOf(tablelist[x], tablelist[y]))
+                        {
+                            int firsttable = Array.IndexOf<DataTable>(tablelist, tablelist[x]);
+                            int secondtable = Array.IndexOf<DataTable>(tablelist, tablelist[y]);
+                            // Only swaps when the parent currently sits after the child, for example
+                            // parent at 3 and child at 1 become parent at 1 and child at 3.
+                            if (firsttable > secondtable) { this.SwitchTables(tablelist, tablelist[y], tablelist[x]); }
+                        }
                     }
                 }
             }            
@@ -268,8 +271,8 @@ namespace Galnelin.Frameworks.N400005.Data
                     }
                     if (delTableList.Count > 0)
                     {
-                        // Removing a table also removes framework foreign keys and relations of
-                        // the remaining tables, as done in DataTableCollection.Remove.
+                        // Removing a table also removes the framework foreign keys and relations
+                        // it is in, as done in DataTableCollection.Remove.
                         this.tables.RemoveRange(delTableList.ToArray());
                     }
                 }

@@ -84,26 +84,23 @@ namespace Galnelin.Frameworks.N400005.Data
         public DataTable[] ToArray() { return (DataTable[])this.List.ToArray(typeof(DataTable)); }
         public void Remove(DataTable table) {
             #region Remove allll FKEYS
-            // all the fkeys transitively related to this table should be removed
+            // all the fkeys related to this table should be removed
             List<ForeignKeyRelation> fkeys = new List<ForeignKeyRelation>();
             // Works on copies because entries are removed from the framework lists while they are
             // being walked.
             fkeys.AddRange(Framework.ForeignKeys.ToArray());
             List<DataRelation> relations = new List<DataRelation>();
             relations.AddRange(Framework.DataRelations.ToArray());
-            foreach (DataTable parenttable in this.List)
+            foreach (ForeignKeyRelation fkey in fkeys)
             {
-                foreach (ForeignKeyRelation fkey in fkeys)
-                {
-                    if (fkey.ContainsTable(parenttable))
-                        Framework.ForeignKeys.Remove(fkey);
-                }
+                if (fkey.ContainsTable(table))
+                    Framework.ForeignKeys.Remove(fkey);
+            }
 
-                foreach (DataRelation rel in relations)
-                {
-                    if (rel.ContainsTable(parenttable))
-                        Framework.DataRelations.Remove(rel);
-                }
+            foreach (DataRelation rel in relations)
+            {
+                if (rel.ContainsTable(table))
+                    Framework.DataRelations.Remove(rel);
             }
             #endregion 
 
