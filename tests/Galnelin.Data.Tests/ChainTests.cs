@@ -59,6 +59,21 @@ namespace Galnelin.Data.Tests
 		}
 
 		[Fact]
+		public void SavingOneTableLeavesTheChangesOfTheOthers()
+		{
+			Items saved = new Items(), pending = new Items();
+			DataSet ds = Chain.NewDataSet();
+			ds.Tables.AddRange(new DataTable[] { saved, pending });
+			saved.Add(0, "saved");
+			pending.Add(0, "pending");
+
+			ds.Save(saved);
+
+			Assert.False(saved.HasChanges);
+			Assert.True(pending.HasChanges);
+		}
+
+		[Fact]
 		public void SaveUpdatesAndDeletesLoadedRows()
 		{
 			Items items = new Items();

@@ -210,10 +210,8 @@ namespace Galnelin.Frameworks.N400005.Data
                 try
                 {
                     provider.Save(this.InnerIDataSet(saveable));
-                    // Accepts changes on every table in the set, including tables that were
-                    // filtered out or not passed to this call, so their pending changes are no
-                    // longer reported.
-                    this.AcceptChanges(); 
+                    // Accepts changes only on the tables saved; the other tables keep theirs.
+                    foreach (DataTable table in saveable) { table.AcceptChanges(); }
                 }
                 catch (Exception x) { throw x; } //bubble exceptions up to the framework level
 
@@ -229,9 +227,7 @@ namespace Galnelin.Frameworks.N400005.Data
             List<DataTable> temp = new List<DataTable>();
             foreach (DataTable table in tables)
             {
-                // Unlike Save, only checks that the table is in some set, not that it is in this
-                // one.
-                if (table.Parent == null) { throw new InvalidOperationException("DataTable is not a member of this DataSet"); }
+                if (table.Parent == null || table.Parent.DataSet != this) { throw new InvalidOperationException("DataTable is not a member of this DataSet"); }
                 temp.Add(table);
             }
             this.LoadTables(temp.ToArray());
