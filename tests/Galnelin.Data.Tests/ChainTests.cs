@@ -74,6 +74,15 @@ namespace Galnelin.Data.Tests
 		}
 
 		[Fact]
+		public void TableRowEventsReachHandlersAddedAfterConstruction()
+		{
+			Items items = new Items();
+			DataRow added = null;
+			items.RowAdded += delegate(object sender, DataRowEventArgs e) { added = e.Row; };
+			Assert.Same(items.Add(0, "added"), added);
+		}
+
+		[Fact]
 		public void SaveUpdatesAndDeletesLoadedRows()
 		{
 			Items items = new Items();

@@ -46,16 +46,16 @@ namespace Galnelin.Frameworks.N400005.Data
         {
             rows = new DataRowCollection(this);
 
-            // The current delegates are copied at construction; any handler a subclass or caller
-            // adds to these events later is not passed to the row collection.
-            this.rows.RowCollectionClearing += this.RowCollectionClearing;
-            this.rows.RowCollectionCleared += this.RowCollectionCleared;
-            this.rows.RowAdding += this.RowAdding;
-            this.rows.RowAdded += this.RowAdded;
-            this.rows.RowChanging += this.RowChanging;
-            this.rows.RowChanged += this.RowChanged;
-            this.rows.RowDeleting += this.RowDeleting;
-            this.rows.RowDeleted += this.RowDeleted;
+            // The row collection's events raise the handlers these events hold when they fire, so
+            // handlers a subclass or caller adds later are reached too.
+            this.rows.RowCollectionClearing += delegate(object sender, System.ComponentModel.CancelEventArgs e) { if (this.RowCollectionClearing != null) { this.RowCollectionClearing(sender, e); } };
+            this.rows.RowCollectionCleared += delegate(object sender, EventArgs e) { if (this.RowCollectionCleared != null) { this.RowCollectionCleared(sender, e); } };
+            this.rows.RowAdding += delegate(object sender, DataRowEventArgs e) { if (this.RowAdding != null) { this.RowAdding(sender, e); } };
+            this.rows.RowAdded += delegate(object sender, DataRowEventArgs e) { if (this.RowAdded != null) { this.RowAdded(sender, e); } };
+            this.rows.RowChanging += delegate(object sender, DataRowChangingEventArgs e) { if (this.RowChanging != null) { this.RowChanging(sender, e); } };
+            this.rows.RowChanged += delegate(object sender, DataRowChangedEventArgs e) { if (this.RowChanged != null) { this.RowChanged(sender, e); } };
+            this.rows.RowDeleting += delegate(object sender, DataRowEventArgs e) { if (this.RowDeleting != null) { this.RowDeleting(sender, e); } };
+            this.rows.RowDeleted += delegate(object sender, DataRowEventArgs e) { if (this.RowDeleted != null) { this.RowDeleted(sender, e); } };
         }
 
         #region Properties
