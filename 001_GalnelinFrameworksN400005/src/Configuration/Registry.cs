@@ -18,6 +18,7 @@ namespace Galnelin.Frameworks.N400005.Configuration
             RegistryKey local = Microsoft.Win32.Registry.LocalMachine;
             RegistryKey key = local.OpenSubKey("SOFTWARE" + @"\Galnelin\DataAccess" + @"\" + datainterface);
             string location = (string)key.GetValue("Location");
+            key.Close();
 
             // Environment variables in the stored path are expanded before the file check.
             return Environment.ExpandEnvironmentVariables(location);

@@ -469,7 +469,7 @@ namespace Galnelin.Frameworks.N400005.Data
 
             if (type != row.GetType())
             {
-                throw new InvalidOperationException(string.Format("Cannot add row type {0} to table type {1}", row.GetType().Name, this.GetType().Name));
+                throw new InvalidOperationException(string.Format("Cannot add row type {0} to table type {1}", row.GetType().Name, this.Table.GetType().Name));
             }
             DataRowEventArgs e = new DataRowEventArgs(row, DataRowAction.Add);
             OnRowAdding(e);
