@@ -7,8 +7,8 @@ using Galnelin.Interfaces.N200013;
 namespace Galnelin.Data.N430010
 {
 	/// <summary>
-	/// Opens a password-protected Access database located through the registry, and holds at most
-	/// one open connection at a time.
+	/// Opens a password-protected Access database located through the registry, and holds one
+	/// connection at a time; TryLogin tests the credentials on a connection of its own.
 	/// </summary>
 	public sealed class MSAccessDriver: MarshalByRefObject, IDbQuery, IDisposable
 	{
@@ -32,7 +32,8 @@ namespace Galnelin.Data.N430010
 		private OleDbType CreateDbType(Type type)
 		{
 			if(type.Equals(typeof(Boolean))) return OleDbType.Boolean;
-			else if(type.Equals(typeof(Byte)) | type.Equals(typeof(Int16))) return OleDbType.UnsignedTinyInt;
+			else if(type.Equals(typeof(Byte))) return OleDbType.UnsignedTinyInt;
+			else if(type.Equals(typeof(Int16))) return OleDbType.SmallInt;
 			else if(type.Equals(typeof(Char))) return OleDbType.VarWChar;
 			else if(type.Equals(typeof(DateTime))) return OleDbType.Date;
 			else if(type.Equals(typeof(Decimal))) return OleDbType.Numeric;
@@ -46,12 +47,14 @@ namespace Galnelin.Data.N430010
 
 		private void CreateConnection(string user, string password)
 		{
-			cn = new OleDbConnection();
+			OleDbConnection connection = new OleDbConnection();
 			OleDbConnectionStringBuilder builder = new OleDbConnectionStringBuilder(Properties.ConnectionString);
 			// Only the password goes into the connection string; the user name is not passed on.
 			builder["Jet OLEDB:Database Password"] = password;
-			cn.ConnectionString = builder.ConnectionString;
-			cn.Open();
+			connection.ConnectionString = builder.ConnectionString;
+			connection.Open();
+			// Kept only once open, so a failed connection is not reopened later.
+			cn = connection;
 		}
 
 		private string Marker()
@@ -74,11 +77,13 @@ namespace Galnelin.Data.N430010
 
 		public int TryLogin(string User, string Password)
 		{
-			// Connection is opened only to test the credentials, and the finally block always
-			// releases it again.
+			// A connection of its own is opened only to test the credentials, and the finally block
+			// releases it again and gives back the connection the driver held.
 			if(!initialized)
 				Initialize();
 
+			OleDbConnection held = cn;
+			cn = null;
 			try
 			{
 				Connection(User, Password);
@@ -99,6 +104,7 @@ namespace Galnelin.Data.N430010
 			finally
 			{
 				Close();
+				cn = held;
 			}
 		}
 

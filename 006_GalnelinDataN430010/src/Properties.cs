@@ -44,6 +44,8 @@ namespace Galnelin.Data.N430010
 				// Missing keys or values make this throw, because OpenSubKey returns null.
 				RegistryKey App = Galnelin.OpenSubKey(Properties.ApplicationKey, false);
 				string datasource = (string)App.GetValue("DataSource");
+				App.Close();
+				Galnelin.Close();
 				// Environment variables in the stored path, such as %ProgramData%, are expanded.
 				datasource = Environment.ExpandEnvironmentVariables(datasource);
 

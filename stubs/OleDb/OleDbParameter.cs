@@ -26,6 +26,7 @@ namespace System.Data.OleDb
 	/// </summary>
 	internal enum OleDbType
 	{
+		SmallInt = 2,
 		Integer = 3,
 		Single = 4,
 		Double = 5,

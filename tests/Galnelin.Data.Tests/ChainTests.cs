@@ -1,6 +1,8 @@
 using System;
+using System.Data.Common;
 using System.IO;
 using System.Net;
+using Galnelin.Data.N430010;
 using Galnelin.Frameworks.N400005.Data;
 using Galnelin.Interfaces.N200015;
 using Xunit;
@@ -32,6 +34,19 @@ namespace Galnelin.Data.Tests
 			{
 				File.Move(Chain.Database + ".away", Chain.Database);
 			}
+		}
+
+		[Fact]
+		public void DriverTakesTheGivenPasswordAndKeepsItsConnectionThroughALoginTest()
+		{
+			string password = Chain.Credentials.Password;
+			MSAccessDriver driver = new MSAccessDriver { ApplicationKey = "Futures" };
+
+			Assert.ThrowsAny<DbException>(() => driver.Connection("user", "wrong"));
+			System.Data.IDbConnection connection = driver.Connection("user", password);
+			Assert.Equal(1, driver.TryLogin("user", "wrong"));
+			Assert.Equal(System.Data.ConnectionState.Open, connection.State);
+			driver.Close();
 		}
 
 		[Fact]
