@@ -120,6 +120,20 @@ namespace Galnelin.Data.Tests
 		}
 
 		[Fact]
+		public void SaveInsertsAndUpdatesATableWithItsKeyLast()
+		{
+			Items items = new Items();
+			items.fields = new DataField[] { new DataField("ParentID", typeof(int), false), new DataField("Name", typeof(string), false), new DataField("ID", typeof(int), true) };
+			Chain.NewDataSet().Tables.Add(items);
+			Item item = items.Add(0, "inserted");
+			items.DataSet.Save();
+			item.Name = "updated";
+			items.DataSet.Save();
+
+			Assert.Equal("updated", ((Item)Assert.Single(Load(new DataCriteria("ID", typeof(int), new object[] { item.ID })).Rows.ToArray())).Name);
+		}
+
+		[Fact]
 		public void LoadedRowsRejectTheirChangesAndFollowTheirParentOnlyThroughItsKey()
 		{
 			Items items = new Items();

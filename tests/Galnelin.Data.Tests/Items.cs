@@ -16,6 +16,8 @@ namespace Galnelin.Data.Tests
 	class Items : DataTable, IDataCollection
 	{
 		private DataCriteria[] criteria;
+		// The fields the connector reads and writes; loads give them to the rows in this order.
+		internal DataField[] fields = { new DataField("ID", typeof(int), true), new DataField("ParentID", typeof(int), false), new DataField("Name", typeof(string), false) };
 
 		internal Items(params DataCriteria[] criteria)
 		{
@@ -47,7 +49,7 @@ namespace Galnelin.Data.Tests
 
 		public DataField[] Fields()
 		{
-			return new DataField[] { new DataField("ID", typeof(int), true), new DataField("ParentID", typeof(int), false), new DataField("Name", typeof(string), false) };
+			return fields;
 		}
 
 		public DataCriteria[] Criteria()

@@ -37,6 +37,9 @@ namespace Galnelin.Data.N430008.Data {
 					break;
 				}
 			}
+			// The separators follow every inserted field but the last one, whether or not the key
+			// comes after it.
+			int last = Array.FindLastIndex(fields, delegate(DataField df) { return !(df == field); });
 
 			StringBuilder command = new StringBuilder();
 			cmd = r.NewCommand();
@@ -56,10 +59,7 @@ namespace Galnelin.Data.N430008.Data {
 				foreach (DataField df in fields) {
 					if (!(df == field)) {
 						command.Append(r.FormatParameter(df.Field));
-						// The separator is judged by position in the whole field list; if the key
-						// is the last field, a trailing ", " is left before the closing
-						// parenthesis.
-						if (Array.IndexOf(fields, df) < fields.Length - 1) {
+						if (Array.IndexOf(fields, df) < last) {
 							command.Append(", ");
 						}
 					}
@@ -73,7 +73,7 @@ namespace Galnelin.Data.N430008.Data {
 						if (r.UseNamedParameters()) {
 							command.Append(df.Field);
 						}
-						if (Array.IndexOf(fields, df) < fields.Length - 1) {
+						if (Array.IndexOf(fields, df) < last) {
 							command.Append(", ");
 						}
 

@@ -47,6 +47,7 @@ namespace Galnelin.Data.N430008.Data {
 			if (key == null) {
 				throw new InvalidOperationException("Primary key is null. Cannot specify record.");
 			}
+			int last = Array.FindLastIndex(fields, delegate(DataField df) { return !(df == key); });
 
 			StringBuilder command = new StringBuilder();
 			cmd = r.NewCommand();
@@ -73,8 +74,8 @@ namespace Galnelin.Data.N430008.Data {
 						if (r.UseNamedParameters()) {
 							command.Append(df.Field);
 						}
-						// If the key is the last field, a trailing ", " is left before WHERE.
-						if (Array.IndexOf(fields, df) < fields.Length - 1) {
+						// No ", " follows the last field set, even when the key comes after it.
+						if (Array.IndexOf(fields, df) < last) {
 							command.Append(", ");
 						}
 
