@@ -134,6 +134,22 @@ namespace Galnelin.Data.Tests
 		}
 
 		[Fact]
+		public void SaveUpdatesAndDeletesOnlyTheRowMatchingEveryKeyField()
+		{
+			Items items = new Items();
+			Chain.NewDataSet().Tables.Add(items);
+			Item first = items.Add(99, "first"), second = items.Add(99, "second");
+			items.DataSet.Save();
+			items.fields = new DataField[] { new DataField("ParentID", typeof(int), true), new DataField("ID", typeof(int), true), new DataField("Name", typeof(string), false) };
+			second.Name = "renamed";
+			items.DataSet.Save();
+			first.Delete();
+			items.DataSet.Save();
+
+			Assert.Equal("renamed", ((Item)Assert.Single(Load(new DataCriteria("ParentID", typeof(int), new object[] { 99 })).Rows.ToArray())).Name);
+		}
+
+		[Fact]
 		public void LoadedRowsRejectTheirChangesAndFollowTheirParentOnlyThroughItsKey()
 		{
 			Items items = new Items();

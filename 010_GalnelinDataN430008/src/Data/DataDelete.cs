@@ -38,8 +38,6 @@ namespace Galnelin.Data.N430008.Data {
 			// locate a key
 			DataField key = null;
 
-			// Only the first field marked as a key is used, so a composite key matches on its
-			// first part only.
 			foreach (DataField field in fields) {
 				if (field.IsKey) {
 					key = field;
@@ -68,21 +66,30 @@ namespace Galnelin.Data.N430008.Data {
 				command.Append(DbObject(idt));
 				command.Append(" WHERE (");
 				// Produces, for example, "DELETE FROM T WHERE (Id=@Id)" when the driver uses named
-				// parameters with the "@" marker.
-				command.Append(r.FormatParameter(key.Field));
-				command.Append("=");
-				command.Append(r.ParameterMarker());
-				if (r.UseNamedParameters()) {
-					command.Append(key.Field);
+				// parameters with the "@" marker; every key field of a composite key is matched, as
+				// in "(A=@A) AND (B=@B)".
+				foreach (DataField field in fields) {
+					if (!field.IsKey) {
+						continue;
+					}
+					if (!(field == key)) {
+						command.Append(") AND (");
+					}
+					command.Append(r.FormatParameter(field.Field));
+					command.Append("=");
+					command.Append(r.ParameterMarker());
+					if (r.UseNamedParameters()) {
+						command.Append(field.Field);
+					}
+
+					original = GetFieldValue(idt, field, row);
+
+					IDbDataParameter param = r.Parameter(ParameterDirection.Input, field.Field, field.DataType, original);
+					cmd.Parameters.Add(param);
 				}
 				command.Append(")");
 
 				cmd.CommandText = command.ToString();
-
-				original = GetFieldValue(idt, key, row);
-
-				IDbDataParameter param = r.Parameter(ParameterDirection.Input, key.Field, key.DataType, original);
-				cmd.Parameters.Add(param);
 				cmd.ExecuteNonQuery();
 			}
 		}

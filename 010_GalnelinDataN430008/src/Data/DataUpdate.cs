@@ -91,20 +91,28 @@ namespace Galnelin.Data.N430008.Data {
 
 				command.Append(" WHERE ");
 				command.Append("(");
-				// Unlike the other columns, the key column name is not passed through
-				// FormatParameter here.
-				command.Append(key.Field);
-				command.Append("=");
-				command.Append(r.ParameterMarker());
-				if (r.UseNamedParameters()) {
-					command.Append(key.Field);
+				// Every key field is matched, so a row of a composite key is told from the others
+				// that share its first part.
+				foreach (DataField df in fields) {
+					if (!df.IsKey) {
+						continue;
+					}
+					if (!(df == key)) {
+						command.Append(") AND (");
+					}
+					command.Append(r.FormatParameter(df.Field));
+					command.Append("=");
+					command.Append(r.ParameterMarker());
+					if (r.UseNamedParameters()) {
+						command.Append(df.Field);
+					}
+
+					value = GetFieldValue(idt, df, row);
+					// The key parameters are added last, so that they line up with the WHERE markers
+					// when parameters bind by position.
+					cmd.Parameters.Add(r.Parameter(ParameterDirection.Input, df.Field, df.DataType, value));
 				}
 				command.Append(")");
-
-				value = GetFieldValue(idt, key, row);
-				// The key parameter is added last, so that it lines up with the WHERE marker when
-				// parameters bind by position.
-				cmd.Parameters.Add(r.Parameter(ParameterDirection.Input, key.Field, key.DataType, value));				
 				cmd.CommandText = command.ToString();
 				cmd.ExecuteNonQuery();
 			}
