@@ -59,9 +59,11 @@ namespace Galnelin.Data.N430008 {
 			// DataDriver names a subkey under SOFTWARE\Galnelin\DataAccess whose Location value
 			// holds the driver file path.
 			string driver = (string) reg.GetValue("DataDriver");
+			reg.Close();
 			RegistryKey reg_driver = reg_lmachine.OpenSubKey("SOFTWARE\\Galnelin\\DataAccess\\" + driver);
 			
 			string file = (string) reg_driver.GetValue("Location");
+			reg_driver.Close();
 			// Location may contain environment variables such as %ProgramFiles%, which are
 			// expanded before loading.
 			file = Environment.ExpandEnvironmentVariables(file);
@@ -91,6 +93,7 @@ namespace Galnelin.Data.N430008 {
 			}
 			if (cmd != null) {
 				cmd.Dispose();
+				cmd = null;
 			}
 			// The driver object is closed but kept, so later calls go on using the same instance.
 			if (idb != null) {

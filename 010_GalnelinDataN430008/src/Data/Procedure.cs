@@ -241,8 +241,9 @@ namespace Galnelin.Data.N430008.Data
                     // SQL.
                     ddl.Append("(");
                     object[] vals = criterion.Values;
-                    foreach (object val in vals)
+                    for (int i = 0; i < vals.Length; i++)
                     {
+                        object val = vals[i];
                         ddl.Append("(");
                         ddl.Append(this.r.FormatParameter(criterion.Field));
                         ddl.Append("=");
@@ -266,9 +267,7 @@ namespace Galnelin.Data.N430008.Data
                         IDbDataParameter param =
                              this.r.Parameter(ParameterDirection.Input, criterion.Field, criterion.DataType, valObj);
                         this.cmd.Parameters.Add(param);
-                        // Array.IndexOf finds the first equal value, so duplicate values within
-                        // one criterion change where OR separators are placed.
-                        if (Array.IndexOf(vals, val) < vals.Length - 1)
+                        if (i < vals.Length - 1)
                         {
                             ddl.Append(" OR "); // NOTE: assume criterion values connected by OR
                         }
