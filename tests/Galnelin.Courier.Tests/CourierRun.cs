@@ -36,11 +36,14 @@ namespace Galnelin.Courier.Tests
 			Sql("INSERT INTO Addresses (AddressID, ClientID, Address, ProviderID) VALUES (1, 1, '5550001', 1), (2, 2, '5550002', 1), (3, 3, '5550003', 1)");
 		}
 
+		/// <summary>
+		/// Sets the node's content, a value or elements.
+		/// </summary>
 		public void Setting(string path, string value)
 		{
 			XmlDocument settings = new XmlDocument();
 			settings.Load(Path.Combine(folder, "Galnelin.config"));
-			settings.DocumentElement.SelectSingleNode(path).InnerText = value;
+			settings.DocumentElement.SelectSingleNode(path).InnerXml = value;
 			settings.Save(Path.Combine(folder, "Galnelin.config"));
 		}
 

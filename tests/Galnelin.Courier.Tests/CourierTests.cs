@@ -90,6 +90,23 @@ namespace Galnelin.Courier.Tests
 		}
 
 		[Fact]
+		public void AWebServerWhoseNameDoesNotResolveSendsNothingAndLaterAlarmsAreStillProcessed()
+		{
+			using (CourierRun run = new CourierRun())
+			{
+				run.Setting("webservers/@check", "True");
+				run.Setting("webservers", "<server name=\"Mail\" uri=\"mail.example.invalid\" />");
+				run.Sql(DUE, 1, 1, DateTime.Now);
+				run.Sql(DUE, 2, 2, DateTime.Now.AddSeconds(3));
+				run.Start();
+
+				run.WaitFor("SELECT COUNT(*) FROM Records", 2);
+				Assert.Empty(run.Smtp.Mails);
+				Assert.Equal(0L, run.Sql("SELECT MAX(Status) FROM Records"));
+			}
+		}
+
+		[Fact]
 		public void AtTheResetTimeAppointmentsAddedSinceTheStartAreQueried()
 		{
 			using (CourierRun run = new CourierRun())

@@ -38,7 +38,16 @@ namespace Galnelin.Executables.N100003.Processing
 				int start=address.IndexOf(".")+1;
 				address=address.Substring(start,address.Length-start);
 
-				IPHostEntry dns=Dns.GetHostEntry(address);
+				IPHostEntry dns;
+				try
+				{
+					dns=Dns.GetHostEntry(address);
+				}
+				catch(System.Net.Sockets.SocketException)
+				{
+					// A domain that does not resolve: offline.
+					return false;
+				}
 				IPAddress[] addresses=dns.AddressList;
 				connected=addresses.Length>0;
 			}

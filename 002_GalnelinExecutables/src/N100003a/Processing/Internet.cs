@@ -32,11 +32,22 @@ namespace Galnelin.Executables.N100003a.Processing
 
 		private bool PingServer(string uri)
 		{
-			Ping pingSender = new Ping();
-			PingReply reply = pingSender.Send(uri);
-			if (reply.Status == IPStatus.Success)
-				return true;
-			return false;
+			using (Ping pingSender = new Ping())
+			{
+				PingReply reply;
+				try
+				{
+					reply = pingSender.Send(uri);
+				}
+				catch (Exception e) when (e is PingException || e is System.Net.Sockets.SocketException)
+				{
+					// A name that does not resolve gets no answer (Mono throws the SocketException).
+					return false;
+				}
+				if (reply.Status == IPStatus.Success)
+					return true;
+				return false;
+			}
 		}
 
 		internal bool IsConnected()
