@@ -12,16 +12,18 @@ namespace Galnelin.Courier.Tests
 		private const string DUE = "INSERT INTO Appointments (AppointmentID, AddressID, DueTime, Tracking, Subject, Message) VALUES (@p0, @p1, @p2, 1, 'Dentist', 'Tomorrow at ten')";
 
 		[Fact]
-		public void AnAppointmentDueNowIsMailedToItsAddressAndMarkedSentButNotOneWhoseAddressHasNoProvider()
+		public void AnAppointmentDueIsMailedToItsAddressAndMarkedSentButNotOneWhoseAddressHasNoProviderOrIsNoMailAddressNorARecordWhoseAppointmentIsGone()
 		{
 			using (CourierRun run = new CourierRun())
 			{
-				run.Sql("INSERT INTO Addresses (AddressID, Address, ProviderID) VALUES (4, '5550004', 9)");
-				run.Sql(DUE, 1, 1, DateTime.Now);
+				run.Sql("INSERT INTO Addresses (AddressID, Address, ProviderID) VALUES (4, '5550004', 9), (5, '5550005@sms.example', 1)");
+				run.Sql("INSERT INTO Records (AddressID, ReferenceID) VALUES (2, 9)");
+				run.Sql(DUE, 1, 1, DateTime.Now.AddSeconds(2));
 				run.Sql(DUE, 2, 4, DateTime.Now);
+				run.Sql(DUE, 3, 5, DateTime.Now);
 				run.Start();
 
-				run.WaitFor("SELECT COUNT(*) FROM Records", 2);
+				run.WaitFor("SELECT COUNT(*) FROM Records", 4);
 				run.WaitFor("SELECT COUNT(*) FROM Records WHERE Status = 1 AND ReferenceID = 1 AND IsSchedule = 0", 1);
 				SmtpListener.Mail mail = Assert.Single(run.Smtp.Mails);
 				Assert.Equal(new[] { "5550001@sms.example" }, mail.To);
@@ -31,7 +33,7 @@ namespace Galnelin.Courier.Tests
 				Assert.Contains("Tomorrow at ten\n" + tracking, mail.Data);
 				Assert.Equal(DateTime.Today, Convert.ToDateTime(run.Sql("SELECT DateSent FROM Records WHERE ReferenceID = 1")).Date);
 				Assert.NotEmpty((string)run.Sql("SELECT MessageID FROM Records WHERE ReferenceID = 1"));
-				Assert.Equal(0L, run.Sql("SELECT Status FROM Records WHERE ReferenceID = 2"));
+				Assert.Equal(0L, run.Sql("SELECT SUM(Status) FROM Records WHERE ReferenceID <> 1"));
 			}
 		}
 

@@ -141,8 +141,8 @@ namespace Galnelin.Executables.N100003.Processing
         }
 
         /// <summary>
-        /// Builds one SMS per record whose reference, address and provider can all be resolved;
-        /// records that fail are logged and left unsent.
+        /// Builds one SMS per record whose reference, address and provider can all be resolved and
+        /// whose address is a mail address; the others are left unsent, the unresolved ones logged.
         /// </summary>
         private void ProcessRecords()
         {
@@ -192,7 +192,14 @@ namespace Galnelin.Executables.N100003.Processing
                         message.Priority = (MailPriority)rec.Priority;
                         message.Subject = data.Subject;
                         message.Body = string.Format("{0}{1}{2}", data.Message, Environment.NewLine, rec.TrackingNo);
-                        message.Recipients.Add(new MailAddress(string.Format("{0}@{1}", address.Address, provider.Extension)));
+                        try
+                        {
+                            message.Recipients.Add(new MailAddress(string.Format("{0}@{1}", address.Address, provider.Extension)));
+                        }
+                        catch (FormatException)
+                        {
+                            messages.Remove(message);
+                        }
                     }
                 }
             }
@@ -407,12 +414,17 @@ namespace Galnelin.Executables.N100003.Processing
             records.AddToDataSet(ds);
             ds.Load();
 
-            ProcessRecords();
-
-            // The data set is saved after sending, so the sent flags set by the Sent events are
-            // written back.
-            ds.Save();
-            Framework.Remove(ds);
+            try
+            {
+                ProcessRecords();
+            }
+            finally
+            {
+                // The data set is saved after sending, so the sent flags set by the Sent events are
+                // written back.
+                ds.Save();
+                Framework.Remove(ds);
+            }
         }
 
         /// <summary>

@@ -131,8 +131,8 @@ namespace Galnelin.Executables.N100003a.Processing
         }
 
         /// <summary>
-        /// Builds one message per usable record and sends them all. Records whose provider cannot
-        /// be fetched are skipped.
+        /// Builds one message per usable record and sends them all. Records whose reference, address
+        /// or provider cannot be fetched, or whose address is no mail address, are skipped.
         /// </summary>
         private void ProcessRecords() 
         {
@@ -144,7 +144,7 @@ namespace Galnelin.Executables.N100003a.Processing
             foreach (RecordList.Record rec in records.Rows) {
                 refobj = GetRefObject(rec);
                 address = GetAddress(rec.AddressID);
-                if (refobj.IsEmpty == true && address.IsEmpty == true) 
+                if (refobj.IsEmpty == true || address.IsEmpty == true) 
                 {
                     continue;
                 }
@@ -166,7 +166,14 @@ namespace Galnelin.Executables.N100003a.Processing
                 // The body is the reference text, a newline, then the record's tracking number.
                 msg.Body = String.Format(CultureInfo.CurrentCulture, "{0}{1}{2}",refobj.Message, Environment.NewLine, rec.TrackingNo);
                 // The gateway address is the stored address, "@", then the provider's extension.
-                msg.Recipients.Add(new MailAddress(String.Format(CultureInfo.CurrentCulture, "{0}@{1}",address.Address, provider.Extension)));
+                try
+                {
+                    msg.Recipients.Add(new MailAddress(String.Format(CultureInfo.CurrentCulture, "{0}@{1}",address.Address, provider.Extension)));
+                }
+                catch (FormatException)
+                {
+                    msgs.Remove(msg);
+                }
             }
             if (msgs.Count > 0) 
             {
@@ -327,9 +334,15 @@ namespace Galnelin.Executables.N100003a.Processing
             this.ds = Framework.CreateDataSet("mailprocessor", Resources.dProvider, ResidencyType.Resident);
             this.records.AddToDataSet(this.ds);
             this.ds.Load();
-            this.ProcessRecords();
-            this.ds.Save();
-            Framework.Remove(this.ds);
+            try
+            {
+                this.ProcessRecords();
+            }
+            finally
+            {
+                this.ds.Save();
+                Framework.Remove(this.ds);
+            }
         }
 
         /// <summary>
