@@ -57,9 +57,9 @@ namespace Galnelin.Executables.N100003.Collections
 		}
 
 		private void OnProcessingEvent(ProcessingEventArgs e) {
+			// keep status ...
+			processing = e.Value;
 			if (at != null) {
-				// keep status ...
-				processing = e.Value;
 				at(e);
 			}
 		}
@@ -101,8 +101,11 @@ namespace Galnelin.Executables.N100003.Collections
 				lock (lockobject) {
 					OnProcessingEvent(new ProcessingEventArgs(false));
 					// Wait releases lockobject so EnterQueue can enqueue and pulse, and returns
-					// only after the lock is held again.
-					Monitor.Wait(lockobject);
+					// only after the lock is held again. An alarm entered, or a Dispose, between two
+					// rounds is there already: its pulse found no one waiting.
+					if (q.Count == 0 && !isdisposed) {
+						Monitor.Wait(lockobject);
+					}
 					if (isdisposed) {
 						break;
 					}

@@ -21,11 +21,9 @@ namespace Galnelin.Executables.N100003.Processing
 		internal event Delegates.ProcessingEventHandler ProcessingEvent;
 		private void OnProcessingEvent(Delegates.ProcessingEventArgs e)
 		{
+			processing=e.Value;
 			if(ProcessingEvent!=null)
 			{
-				// The flag is recorded only when a handler is attached, so Processing stays false
-				// while nobody listens to ProcessingEvent.
-				processing=e.Value;
 				ProcessingEvent(e);
 			}
 		}

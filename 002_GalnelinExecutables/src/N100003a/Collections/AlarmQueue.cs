@@ -21,8 +21,8 @@ namespace Galnelin.Executables.N100003a.Collections {
 			[MethodImpl(MethodImplOptions.Synchronized)] remove { _ProcessingEvent -= value; }
 		}
 		private void OnProcessingEvent(Executables.N100003a.Delegates.ProcessingEventArgs e) {
+			this.processing = e.Value;
 			if (this._ProcessingEvent != null) {
-				this.processing = e.Value;
 				_ProcessingEvent(e);
 			}
 		}
@@ -55,9 +55,9 @@ namespace Galnelin.Executables.N100003a.Collections {
 					// Set Processing = false before waiting.
 					OnProcessingEvent(new Executables.N100003a.Delegates.ProcessingEventArgs(false));
 					// Wait releases lockobject so EnterQueue can enqueue and pulse, then takes the
-					// lock back before returning. An alarm entered between two rounds is queued
-					// already: its pulse found no one waiting.
-					if(q.Count == 0)
+					// lock back before returning. An alarm entered, or a Dispose, between two rounds
+					// is there already: its pulse found no one waiting.
+					if(q.Count == 0 && !this.isdisposed)
 						Monitor.Wait(lockobject);
 					// Break Wait if disposed.
 					if(this.isdisposed)

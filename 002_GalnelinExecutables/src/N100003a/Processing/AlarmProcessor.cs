@@ -27,11 +27,9 @@ namespace Galnelin.Executables.N100003a.Processing
 
 		private void OnProcessingEvent(ProcessingEventArgs e)
 		{
+			this.processing = e.Value;
 			if (this.ProcessingEvent != null)
 			{
-				// The flag only changes when someone listens to the event, so with no subscriber
-				// Processing stays false.
-				this.processing = e.Value;
 				this.ProcessingEvent(e);
 			}
 		}
