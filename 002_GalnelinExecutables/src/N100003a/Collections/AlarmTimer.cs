@@ -81,12 +81,12 @@ namespace Galnelin.Executables.N100003a.Collections {
 		#region Methods
 		private void Tick(System.Object state) {
 			if (!this.running) return;
-			// The reset check is skipped while stopped or empty, so a passed reset time is raised
-			// on the first tick after both conditions hold.
-			if (this.alarms.Count == 0) return;
+			// The reset check is skipped while stopped, so a passed reset time is raised on the
+			// first tick after a start.
 			if(DateTime.Now>reset) {
-				OnMidnightEvent(System.EventArgs.Empty);
+				// Set before the handler runs, so a tick while it runs does not raise it again.
 				reset = System.DateTime.Today.AddDays(1);
+				OnMidnightEvent(System.EventArgs.Empty);
 			}
 			
 		}
