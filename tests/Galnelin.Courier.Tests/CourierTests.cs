@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Galnelin.Executables.N100003a.Processing;
 using Galnelin.Miscellaneous.N490003;
 using Galnelin.Tests;
 using Xunit;
@@ -55,6 +56,12 @@ namespace Galnelin.Courier.Tests
 					run.Smtp.Mails.Select(m => m.To.Single() + " " + Regex.Replace(m.Data.Substring(m.Data.IndexOf("\n\n") + 2), @"W\d+", "W#")).OrderBy(s => s).ToArray());
 				Assert.Equal(2L, run.Sql("SELECT COUNT(*) FROM Records WHERE TrackingNo LIKE 'W_%'"));
 			}
+		}
+
+		[Fact]
+		public void TrackingNumbersMadeOneAfterTheOtherDoNotRepeat()
+		{
+			Assert.Equal(300, Enumerable.Range(0, 300).Select(i => TrackingGenerator.GenerateTrackingNumber()).Distinct().Count());
 		}
 
 		[Fact]
