@@ -81,8 +81,8 @@ namespace Galnelin.Executables
 
 				Rectangle screenRect = comp.ScreenRectAtCursor();
 				// With no saved position the form is centred on the screen under the cursor; a
-				// 200x100 form on a 1920x1080 screen gets (860, 490).
-				Point p = new Point((int)((screenRect.Width - frm.Width) * 0.5), (int)((screenRect.Height - frm.Height) * 0.5));
+				// 200x100 form on a 1920x1080 screen at (0, 0) gets (860, 490).
+				Point p = new Point(screenRect.X + (int)((screenRect.Width - frm.Width) * 0.5), screenRect.Y + (int)((screenRect.Height - frm.Height) * 0.5));
 
 				CreateNode(node, nodeName, convertor.ConvertToString(p));
 				frm.Location = p;
@@ -162,9 +162,11 @@ namespace Galnelin.Executables
 
 			if (!File.Exists(fileName)) throw new FileNotFoundException(String.Format("Configuration file {0} not found", fileName));
 
-			StreamReader sr = new StreamReader(fileName);
-			String content = sr.ReadToEnd();
-			sr.Close();
+			String content;
+			using (StreamReader sr = new StreamReader(fileName))
+			{
+				content = sr.ReadToEnd();
+			}
 
 			Load(content);
 		}
@@ -174,16 +176,17 @@ namespace Galnelin.Executables
 			String fileName = registry.ConfigurationFilePath;
 
 
-			// The old file is deleted before writing, so a failure while writing leaves no
-			// settings file at all.
-			if (File.Exists(fileName)) File.Delete(fileName);
-
 			String content = Serialize();
 
-			StreamWriter sw = new StreamWriter(fileName);
-			sw.Write(content);
-			sw.Flush();
-			sw.Close();
+			// The old file is replaced only by a fully written new one, so a failure while writing
+			// leaves it as it was.
+			using (StreamWriter sw = new StreamWriter(fileName + ".new"))
+			{
+				sw.Write(content);
+				sw.Flush();
+			}
+			if (File.Exists(fileName)) File.Delete(fileName);
+			File.Move(fileName + ".new", fileName);
 		}
 
 		internal void SetColumnProperties(ListView lv)
