@@ -76,6 +76,7 @@ namespace Galnelin.Executables.N100003.Forms
 				Assembly asm = Assembly.GetExecutingAssembly();
 				lDateTime.Text	= DateTime.Now.ToString();
 				lMachineName.Text = Environment.MachineName;
+				lCurrentUser.Text = Environment.UserName;
 				IPHostEntry he = Dns.GetHostEntry(Environment.MachineName);
 				IPAddress [] address = he.AddressList;
 				lIPAddress.Text = address[0].ToString();
@@ -107,13 +108,13 @@ namespace Galnelin.Executables.N100003.Forms
 			{
 				Height = Height + 100;
 				lTrace.Visible = true;
-				bTrace.Text = "Trace >>";
+				bTrace.Text = "Trace <<";
 			}
 			else
 			{
 				Height = Height - 100;
 				lTrace.Visible = false;
-				bTrace.Text = "Trace <<";
+				bTrace.Text = "Trace >>";
 			}
 		}
 		private void BSubmitClick(object sender, EventArgs e)
@@ -170,14 +171,17 @@ namespace Galnelin.Executables.N100003.Forms
 			{
 				// This uses the SMTP server on the local machine. Any exception thrown in this
 				// block ends in the "could not connect" message.
-				SmtpClient client = new SmtpClient("localhost");
-				client.Send(mm);
+				using (SmtpClient client = new SmtpClient("localhost"))
+				{
+					client.Send(mm);
+				}
 				MessageBox.Show("Thank you for helping improve Courier.", "Error reporting", MessageBoxButtons.OK);
 			}
 			catch
 			{
 				MessageBox.Show("We appreciate your effort to improve Courier" + Environment.NewLine + "However Courier could not connect to the mail server to send the error information.", "Error reporting", MessageBoxButtons.OK);
 			}
+			mm.Dispose();
 		}
 		private void BCloseClick(object sender, EventArgs e) 
 		{

@@ -87,6 +87,7 @@ namespace Galnelin.Executables.N100003a.Forms
                 //
                 this.lDateTime.Text = DateTime.Now.ToString();
                 this.lMachineName.Text = System.Environment.MachineName;
+                this.lCurrentUser.Text = System.Environment.UserName;
                 // This does a DNS lookup of the local machine's own name, and only the first
                 // address returned is shown.
                 System.Net.IPHostEntry ipe = System.Net.Dns.GetHostEntry(System.Environment.MachineName);
@@ -193,8 +194,10 @@ namespace Galnelin.Executables.N100003a.Forms
             {
                 // Mail goes through an SMTP server on the local machine. Any failure, not only a
                 // refused connection, ends in the same message below.
-                SmtpClient client = new SmtpClient("localhost");
-                client.Send(mail);
+                using (SmtpClient client = new SmtpClient("localhost"))
+                {
+                    client.Send(mail);
+                }
                 MessageBox.Show("Thank you for helping improve Futures.",
                     "Error reporting",
                     MessageBoxButtons.OK
@@ -208,6 +211,7 @@ namespace Galnelin.Executables.N100003a.Forms
                     MessageBoxButtons.OK
                     );
             }
+            mail.Dispose();
         }
 
         //----------------------------------------------------------------------------------------

@@ -103,11 +103,14 @@ namespace Galnelin.Executables.N100003a.Forms
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping();
+                System.Net.NetworkInformation.PingReply reply;
                 // Ping.Send blocks the UI thread until a reply or the timeout, hence the wait
                 // cursor. The text is passed as typed and must be a host name or IP address, not a
                 // full URI.
-                System.Net.NetworkInformation.PingReply reply = ping.Send(this.tUri.Text);
+                using (System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping())
+                {
+                    reply = ping.Send(this.tUri.Text);
+                }
                 // Reset before the message box so the busy cursor does not stay up while it is
                 // open. The catch branch resets it too, because an exception skips this line.
                 this.Cursor = Cursors.Default;
