@@ -30,7 +30,7 @@ namespace Galnelin.Executables.N100003.Forms
 		internal ErrorlogForm()
 		{
 			InitializeComponent();
-			data = Frameworks.N400005.Data.Framework.CreateDataSet("errors", Resources.dProvider, Frameworks.N400005.Data.ResidencyType.Permanent);
+			data = Frameworks.N400005.Data.Framework.CreateDataSet("errors", Resources.dProvider, Frameworks.N400005.Data.ResidencyType.Resident);
 			log = new ErrorLog();
 			data.Tables.Add(log);
 			data.Load();
@@ -40,8 +40,8 @@ namespace Galnelin.Executables.N100003.Forms
 		#region Private methods
 		private void LoadData()
 		{
-			// Only rows in the Added state are listed.
-			Frameworks.N400005.Data.DataView view = new Frameworks.N400005.Data.DataView(log, Frameworks.N400005.Data.DataRowState.Added);
+			// The stored rows are listed: loaded rows are in the Original state.
+			Frameworks.N400005.Data.DataView view = new Frameworks.N400005.Data.DataView(log, Frameworks.N400005.Data.DataRowState.Original);
 			// Redraw is suspended while the list is rebuilt, and resumed by EndUpdate below.
 			listView1.BeginUpdate();
 			listView1.Items.Clear();
@@ -116,9 +116,10 @@ namespace Galnelin.Executables.N100003.Forms
 		}
 		private void ToolStripClearClick(object sender, EventArgs e)
 		{
-			// Clear works only on the selected entries, like Delete.
+			// Clear removes every listed entry; Delete only the selected ones.
 			Cursor = Cursors.WaitCursor;
-			ClearItems();
+			foreach (ListViewItem li in listView1.Items)
+				log.Delete((int)li.Tag);
 			LoadData();
 			Cursor = Cursors.Default;
 		}
