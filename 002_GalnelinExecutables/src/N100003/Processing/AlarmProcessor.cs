@@ -70,8 +70,8 @@ namespace Galnelin.Executables.N100003.Processing
 		}
 
 		/// <summary>
-		/// Only services whose RecordingType is Service produce records; one ClientInfo table is
-		/// reused and cleared for each such service.
+		/// Only services whose RecordingType is Service produce records; each such service loads a
+		/// ClientInfo table of its own.
 		/// </summary>
 		private void CreateServiceRecords(Service[] services)
 		{
@@ -82,14 +82,7 @@ namespace Galnelin.Executables.N100003.Processing
 			{
 				if(s.RecordingType==RecordingType.Service)
 				{
-					if(clients==null)
-					{
-						clients=new ClientInfo(s.ServiceID);
-					}
-					else
-					{
-						clients.Rows.Clear();
-					}
+					clients=new ClientInfo(s.ServiceID);
 
 					LoadTable(clients);
 					foreach(ClientInfo.Client c in clients.Rows)
@@ -138,10 +131,10 @@ namespace Galnelin.Executables.N100003.Processing
                 }
 
 				// The save happens inside the row check, so the appointment deletion is written
-				// back together with any queued record.
+				// back together with any queued record (a save accepts every table of the set).
 				if(data.HasChanges)
 				{
-					data.Save(appointments);
+					data.Save();
 				}
 			}
 
