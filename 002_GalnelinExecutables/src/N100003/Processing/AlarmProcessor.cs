@@ -130,8 +130,8 @@ namespace Galnelin.Executables.N100003.Processing
                     ErrorLogger.LogError(string.Format("Appointment {0} does not have an address assigned", ata.AppointmentID));
                 }
 
-				// The save happens inside the row check, so the appointment deletion is written
-				// back together with any queued record (a save accepts every table of the set).
+				// The save happens inside the row check, and the whole set is saved, so the
+				// appointment deletion is written back together with any queued record.
 				if(data.HasChanges)
 				{
 					data.Save();
