@@ -54,8 +54,6 @@ namespace Galnelin.Data.N430008.Data {
 			cmd.Connection = r.Connection(ici);
 			cmd.CommandType = CommandType.Text;
 
-			object original = null;
-
 			foreach (object row in rows) {
 				// Parameters and text are rebuilt for each row on the one command and connection.
 				cmd.Parameters.Clear();
@@ -64,30 +62,9 @@ namespace Galnelin.Data.N430008.Data {
 
 				command.Append("DELETE FROM ");
 				command.Append(DbObject(idt));
-				command.Append(" WHERE (");
-				// Produces, for example, "DELETE FROM T WHERE (Id=@Id)" when the driver uses named
-				// parameters with the "@" marker; every key field of a composite key is matched, as
-				// in "(A=@A) AND (B=@B)".
-				foreach (DataField field in fields) {
-					if (!field.IsKey) {
-						continue;
-					}
-					if (!(field == key)) {
-						command.Append(") AND (");
-					}
-					command.Append(r.FormatParameter(field.Field));
-					command.Append("=");
-					command.Append(r.ParameterMarker());
-					if (r.UseNamedParameters()) {
-						command.Append(field.Field);
-					}
-
-					original = GetFieldValue(idt, field, row);
-
-					IDbDataParameter param = r.Parameter(ParameterDirection.Input, field.Field, field.DataType, original);
-					cmd.Parameters.Add(param);
-				}
-				command.Append(")");
+				command.Append(" WHERE ");
+				// Every key field of a composite key is matched.
+				AppendKeys(r, cmd, command, idt, fields, key, row);
 
 				cmd.CommandText = command.ToString();
 				cmd.ExecuteNonQuery();

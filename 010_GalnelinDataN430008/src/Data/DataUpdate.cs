@@ -90,29 +90,10 @@ namespace Galnelin.Data.N430008.Data {
 				}
 
 				command.Append(" WHERE ");
-				command.Append("(");
 				// Every key field is matched, so a row of a composite key is told from the others
-				// that share its first part.
-				foreach (DataField df in fields) {
-					if (!df.IsKey) {
-						continue;
-					}
-					if (!(df == key)) {
-						command.Append(") AND (");
-					}
-					command.Append(r.FormatParameter(df.Field));
-					command.Append("=");
-					command.Append(r.ParameterMarker());
-					if (r.UseNamedParameters()) {
-						command.Append(df.Field);
-					}
-
-					value = GetFieldValue(idt, df, row);
-					// The key parameters are added last, so that they line up with the WHERE markers
-					// when parameters bind by position.
-					cmd.Parameters.Add(r.Parameter(ParameterDirection.Input, df.Field, df.DataType, value));
-				}
-				command.Append(")");
+				// that share its first part. The key parameters are added last, so that they line
+				// up with the WHERE markers when parameters bind by position.
+				AppendKeys(r, cmd, command, idt, fields, key, row);
 				cmd.CommandText = command.ToString();
 				cmd.ExecuteNonQuery();
 			}

@@ -2,6 +2,7 @@ namespace Galnelin.Data.N430008.Data {
 	using System;
 	using System.Data;
 	using System.Net;
+	using System.Text;
 
 	using Galnelin.Interfaces.N200002;
 	using Galnelin.Interfaces.N200015;
@@ -192,6 +193,31 @@ namespace Galnelin.Data.N430008.Data {
 		/// <returns>Value of field</returns>
 		protected object GetFieldValue(IDataTable table, DataField field, object row) {
 			return ConvertObject(table).GetFieldValue(field, row);
+		}
+
+		/// <summary>
+		/// Appends the match of every key field of a row, as in "(A=@A) AND (B=@B)" when the driver
+		/// uses named parameters with the "@" marker, and adds their parameters in that order
+		/// </summary>
+		/// <param name="key">The first key field</param>
+		protected void AppendKeys(Resources r, IDbCommand cmd, StringBuilder command, IDataTable table, DataField[] fields, DataField key, object row) {
+			command.Append("(");
+			foreach (DataField field in fields) {
+				if (!field.IsKey) {
+					continue;
+				}
+				if (!(field == key)) {
+					command.Append(") AND (");
+				}
+				command.Append(r.FormatParameter(field.Field));
+				command.Append("=");
+				command.Append(r.ParameterMarker());
+				if (r.UseNamedParameters()) {
+					command.Append(field.Field);
+				}
+				cmd.Parameters.Add(r.Parameter(ParameterDirection.Input, field.Field, field.DataType, GetFieldValue(table, field, row)));
+			}
+			command.Append(")");
 		}
 
 		protected NetworkCredential Credentials(IDataTable table) {
