@@ -83,8 +83,7 @@ namespace Galnelin.Data.N430008.Data {
 				if (SupportsOperation(idt, Operation)) {
 					idt.BeginDataOperation();
 					// The change mask is simply the numeric value of the operation enum.
-					int imask = Convert.ToInt32(((int) Operation).ToString("d"));
-					object[] rows = idt.GetChanges(imask);
+					object[] rows = idt.GetChanges((int) Operation);
 					if (rows.Length > 0) {
 						fields = Fields(idt);
 						if (fields != null && fields.Length > 0) {

@@ -105,8 +105,7 @@ namespace Galnelin.Data.N430008.Data {
 			foreach (IDataTable idt in ids.Collection()) {
 				if (SupportsOperation(idt, Operation)) {
 					idt.BeginDataOperation();
-					int imask = Convert.ToInt32(((int) Operation).ToString("d"));
-					object[] rows = idt.GetChanges(imask);
+					object[] rows = idt.GetChanges((int) Operation);
 					if (rows.Length > 0) {
 						fields = Fields(idt);
 						if (fields != null && fields.Length > 0) {
