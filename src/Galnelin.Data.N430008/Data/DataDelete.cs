@@ -74,12 +74,12 @@ namespace Galnelin.Data.N430008.Data {
 		internal override void Execute(Resources r, IDataSet ids) {
 			this.r = r;
 
-			IDataTable[] rout = ids.Collection();
+			IDataTable[] tables = ids.Collection();
 			// Tables are walked in reverse order so that dependent rows listed later are deleted
 			// before their parents.
-			Array.Reverse(rout);
+			Array.Reverse(tables);
 			
-			foreach (IDataTable idt in rout) {
+			foreach (IDataTable idt in tables) {
 				if (SupportsOperation(idt, Operation)) {
 					idt.BeginDataOperation();
 					// The change mask is simply the numeric value of the operation enum.
