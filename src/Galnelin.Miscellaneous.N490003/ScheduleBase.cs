@@ -56,8 +56,7 @@ namespace Galnelin.Miscellaneous.N490003
             ByteReader br = new ByteReader(ms);
 
             // Reads the leading tag written by Serialize; the rest belongs to the subclass Read.
-            int tmp = br.ReadInteger();
-            ScheduleType st = (ScheduleType)tmp;
+            ScheduleType st = (ScheduleType)br.ReadInteger();
 
             ScheduleBase sched = null;
 
@@ -96,10 +95,9 @@ namespace Galnelin.Miscellaneous.N490003
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             ByteWriter bw = new ByteWriter(ms);
 
-            int stype = (int)this.type;
             // The type tag goes first so Create can pick the subclass before reading its data;
             // Write must follow it to keep that order.
-            bw.WriteInteger(stype);
+            bw.WriteInteger((int)this.type);
 
             this.Write(bw);
 
