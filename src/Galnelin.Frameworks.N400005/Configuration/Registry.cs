@@ -16,8 +16,8 @@ namespace Galnelin.Frameworks.N400005.Configuration
         internal string DataAccessFile(string datainterface)
         {
             RegistryKey local = Microsoft.Win32.Registry.LocalMachine;
-            RegistryKey key = local.OpenSubKey("SOFTWARE" + @"\Galnelin\DataAccess" + @"\" + datainterface);
-            string location = (string)key.GetValue("Location");
+            RegistryKey key = local.OpenSubKey(Constants.KEY_DATAACCESS + datainterface);
+            string location = (string)key.GetValue(Constants.DATAACCESS_LOCATION);
             key.Close();
 
             // Environment variables in the stored path are expanded before the file check.
