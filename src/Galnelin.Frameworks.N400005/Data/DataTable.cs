@@ -314,9 +314,9 @@ namespace Galnelin.Frameworks.N400005.Data
                 // asks for Original rows.
                 switch (level)
                 {
-                    case 4: temp = DataRowState.Added; break;
-                    case 2: temp = DataRowState.Modified; break;
-                    case 8: temp = DataRowState.Deleted; break;
+                    case (int)OperationType.Insert: temp = DataRowState.Added; break;
+                    case (int)OperationType.Update: temp = DataRowState.Modified; break;
+                    case (int)OperationType.Delete: temp = DataRowState.Deleted; break;
                 }
                 return this.parent.GetChanges(temp);
             }
