@@ -115,8 +115,7 @@ namespace Galnelin.Frameworks.N400005.Configuration
         internal IData CreateProvider(Provider provider)
         {
             Assembly ass = providers[provider.DataInterface];
-            IData data = GetDataInteraction(ass);
-            return data;
+            return GetDataInteraction(ass);
         }
     }
 }

@@ -149,8 +149,7 @@ namespace Galnelin.Frameworks.N400005.Data
                         
                          if (casc.Index == 0)
                          {
-                             object obj = c.Invoke(args);
-                             return (DataRow)obj;
+                             return (DataRow)c.Invoke(args);
                          }
                     }
                 }

@@ -323,8 +323,7 @@ namespace Galnelin.Frameworks.N400005.Data
             }
 
             idata.Initialize(provider.ApplicationKey, provider.DataDriver);
-            int trylogin = idata.TryLogin(Credentials);
-            return trylogin;
+            return idata.TryLogin(Credentials);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace Galnelin.Frameworks.N400005.Data {
             loader.Load(provider);
             IData data = loader.CreateProvider(provider);
             data.Initialize(provider.ApplicationKey, provider.DataDriver);
-            IProcedureObject proceduresObject = new IProcedureObject(this);
-            data.Execute(proceduresObject);
+            data.Execute(InnerIProcedure());
         } 
         
         private Galnelin.Interfaces.N200002.IProcedure InnerIProcedure() {
