@@ -77,7 +77,7 @@ namespace Galnelin.Executables.N10010.Controls
 			clientdetails.AddControl(groupdetail);
 			groupdetail.UpdateLayout();
 
-			data = Framework.CreateDataSet(DATANAME, Properties.DataProvider, 0);
+			data = Framework.CreateDataSet(DATANAME, Properties.DataProvider, ResidencyType.Resident);
 
 			clients = new MaxiClientList();
 			clients.KeepResident();
