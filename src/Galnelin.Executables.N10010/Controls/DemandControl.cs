@@ -49,8 +49,7 @@ namespace Galnelin.Executables.N10010.Controls
 		/// </summary>
 		internal override ScheduleBase GetSchedule()
 		{
-			Demand d = new Demand();
-			return d;
+			return new Demand();
 		}
 
 		#endregion

@@ -381,8 +381,7 @@ namespace Galnelin.Executables.N10010.Policy
 
         internal Database.Edit.Recording.Recorder.Record GetRecord(int recordid)
         {
-            Database.Edit.Recording.Recorder.Record r = recordings.FindByID(recordid);
-            return r;
+            return recordings.FindByID(recordid);
         }
 
         internal Database.Edit.Recording.Recorder.Record[] GetRecords()
