@@ -325,9 +325,7 @@ namespace Galnelin.Executables.N10010.Policy
 		{
 			Database.Edit.Recording.Recorder.Record[] xrecords = GetRecords();
             System.Collections.ArrayList yrecords = new System.Collections.ArrayList();
-            yrecords.AddRange(Array.FindAll<Database.Edit.Recording.Recorder.Record>(
-                Array.ConvertAll<DataRow, Database.Edit.Recording.Recorder.Record>(xrecords,
-                r => (Database.Edit.Recording.Recorder.Record)r),
+            yrecords.AddRange(Array.FindAll<Database.Edit.Recording.Recorder.Record>(xrecords,
                 o => o.ServiceID != serviceid));
 			Clear();
 			foreach(Database.Edit.Recording.Recorder.Record record in yrecords)
