@@ -323,12 +323,12 @@ namespace Galnelin.Executables.N10010.Policy
         /// </summary>
         internal void Clear(int serviceid)
 		{
-			Database.Edit.Recording.Recorder.Record[] xrecords = GetRecords();
-            System.Collections.ArrayList yrecords = new System.Collections.ArrayList();
-            yrecords.AddRange(Array.FindAll<Database.Edit.Recording.Recorder.Record>(xrecords,
+			Database.Edit.Recording.Recorder.Record[] records = GetRecords();
+            System.Collections.ArrayList kept = new System.Collections.ArrayList();
+            kept.AddRange(Array.FindAll<Database.Edit.Recording.Recorder.Record>(records,
                 o => o.ServiceID != serviceid));
 			Clear();
-			foreach(Database.Edit.Recording.Recorder.Record record in yrecords)
+			foreach(Database.Edit.Recording.Recorder.Record record in kept)
 			{
 				recordings.Add(record);
 			}
