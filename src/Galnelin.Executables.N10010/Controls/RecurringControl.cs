@@ -72,12 +72,12 @@ using Galnelin.Miscellaneous.N490003;
 			{
 				// The single | evaluates every box. The result is the same as with ||: the entry
 				// fails only when all seven are clear, and focus goes to Monday.
-				Galnelin.Executables.N10010.Controls.WeeklyControl cc = (Galnelin.Executables.N10010.Controls.WeeklyControl)baserecurring;
-				if(!(cc.cMonday.Checked | cc.cTuesday.Checked | cc.cWednesday.Checked | cc.cThursday.Checked |
-				   cc.cFriday.Checked | cc.cSaturday.Checked | cc.cSunday.Checked))
+				Galnelin.Executables.N10010.Controls.WeeklyControl wc = (Galnelin.Executables.N10010.Controls.WeeklyControl)baserecurring;
+				if(!(wc.cMonday.Checked | wc.cTuesday.Checked | wc.cWednesday.Checked | wc.cThursday.Checked |
+				   wc.cFriday.Checked | wc.cSaturday.Checked | wc.cSunday.Checked))
 				{
 					invalidentry.Valid = false;
-					invalidentry.Control = cc.cMonday;
+					invalidentry.Control = wc.cMonday;
 					invalidentry.Message = "No days have been selected";
 					return invalidentry;
 				}
@@ -143,30 +143,30 @@ using Galnelin.Miscellaneous.N490003;
 					break;
 				case RecurrenceType.Weekly:
 					cWeekly.Checked = true;
-					Recurring.Weekly dd = (Recurring.Weekly)rec.Recurrence;
+					Recurring.Weekly weekly = (Recurring.Weekly)rec.Recurrence;
 					WeeklyControl wc = (WeeklyControl)baserecurring;
 					//Days of the week
-					wc.cMonday.Checked = dd.HasDay(DayOfWeek.Monday);
-					wc.cTuesday.Checked = dd.HasDay(DayOfWeek.Tuesday);
-					wc.cWednesday.Checked = dd.HasDay(DayOfWeek.Wednesday);
-					wc.cThursday.Checked = dd.HasDay(DayOfWeek.Thursday);
-					wc.cFriday.Checked = dd.HasDay(DayOfWeek.Friday);
-					wc.cSaturday.Checked = dd.HasDay(DayOfWeek.Saturday);
-					wc.cSunday.Checked = dd.HasDay(DayOfWeek.Sunday);
+					wc.cMonday.Checked = weekly.HasDay(DayOfWeek.Monday);
+					wc.cTuesday.Checked = weekly.HasDay(DayOfWeek.Tuesday);
+					wc.cWednesday.Checked = weekly.HasDay(DayOfWeek.Wednesday);
+					wc.cThursday.Checked = weekly.HasDay(DayOfWeek.Thursday);
+					wc.cFriday.Checked = weekly.HasDay(DayOfWeek.Friday);
+					wc.cSaturday.Checked = weekly.HasDay(DayOfWeek.Saturday);
+					wc.cSunday.Checked = weekly.HasDay(DayOfWeek.Sunday);
 					break;
 				case RecurrenceType.Monthly:
 					cMonthly.Checked = true;
-					Recurring.Monthly ff = (Recurring.Monthly)rec.Recurrence;
-					((MonthlyControl)baserecurring).tDayNumber.Text = ff.MonthDayDate[0].ToString();
+					Recurring.Monthly monthly = (Recurring.Monthly)rec.Recurrence;
+					((MonthlyControl)baserecurring).tDayNumber.Text = monthly.MonthDayDate[0].ToString();
 					break;
 				case RecurrenceType.Yearly:
 					cYearly.Checked = true;
-					Recurring.Yearly rr = (Recurring.Yearly)rec.Recurrence;
+					Recurring.Yearly yearly = (Recurring.Yearly)rec.Recurrence;
 					YearlyControl yc = (YearlyControl)baserecurring;
-					yc.tDayNumber.Text = rr.MonthDayDate.ToString();
+					yc.tDayNumber.Text = yearly.MonthDayDate.ToString();
 					// MonthNumber must be 1 to 12; anything else makes SelectedIndex throw. For
 					// example, March (3) selects index 2.
-					yc.cMonth.SelectedIndex = rr.MonthNumber - 1;//Zero based index
+					yc.cMonth.SelectedIndex = yearly.MonthNumber - 1;//Zero based index
 					break;
 			}
 			// After the switch, whose pattern button may have put a new panel in baserecurring.
@@ -230,12 +230,12 @@ using Galnelin.Miscellaneous.N490003;
 			else if(baserecurring is YearlyControl)
 			{
 				rec.RecurranceType = RecurrenceType.Yearly;
-				Recurring.Yearly rr = (Recurring.Yearly)rec.Recurrence;
+				Recurring.Yearly yearly = (Recurring.Yearly)rec.Recurrence;
 				YearlyControl yc = (YearlyControl)baserecurring;
-				rr.MonthDayDate = Convert.ToInt32(yc.tDayNumber.Text);
+				yearly.MonthDayDate = Convert.ToInt32(yc.tDayNumber.Text);
 				// Converts the zero-based index back to a month number. For example, index 2
 				// (March) gives 3.
-				rr.MonthNumber = yc.cMonth.SelectedIndex + 1;
+				yearly.MonthNumber = yc.cMonth.SelectedIndex + 1;
 			}
 			
 			return rec;
