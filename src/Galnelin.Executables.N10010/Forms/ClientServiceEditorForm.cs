@@ -48,12 +48,12 @@ namespace Galnelin.Executables.N10010.Forms
         internal void LoadEmails(EmailAddress[] emails)
         {
             this.cEmailAddress.Items.AddRange(emails);
-            foreach (EmailAddress temp in emails)
+            foreach (EmailAddress email in emails)
             {
                 // Only the first address flagged IsDefault is preselected.
-                if (temp.IsDefault)
+                if (email.IsDefault)
                 {
-                    this.cEmailAddress.SelectedItem = temp;
+                    this.cEmailAddress.SelectedItem = email;
                     break;
                 }
             }
