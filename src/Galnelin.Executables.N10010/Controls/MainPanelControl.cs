@@ -404,7 +404,7 @@ namespace Galnelin.Executables.N10010.Controls
 			}
 		}
 
-		private void LNewClientClick(object sender, System.EventArgs e)
+		private void PNewClientClick(object sender, System.EventArgs e)
 		{
 			NewClient();
 		}
@@ -592,7 +592,7 @@ namespace Galnelin.Executables.N10010.Controls
 			this.pNewClient.Size = new System.Drawing.Size(18, 18);
 			this.pNewClient.TabIndex = 1;
 			this.pNewClient.MouseLeave += new System.EventHandler(this.PNewClientMouseLeave);
-			this.pNewClient.Click += new System.EventHandler(this.LNewClientClick);
+			this.pNewClient.Click += new System.EventHandler(this.PNewClientClick);
 			this.pNewClient.MouseEnter += new System.EventHandler(this.PNewClientMouseEnter);
 			this.pNewClient.Paint += new System.Windows.Forms.PaintEventHandler(this.PNewClientPaint);
 			// 
