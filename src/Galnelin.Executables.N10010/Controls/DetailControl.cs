@@ -106,7 +106,7 @@ namespace Galnelin.Executables.N10010.Controls
 			// The first tick drops the timer from 50 to 25 ms and moves 1 px. After that the step
 			// grows by 10 each tick: 11, 21, 31 px.
 			if (timer.Interval > TINTERVAL)
-				timer.Interval -= TINTERVAL;
+				timer.Interval -= TCHANGE;
 			else
 				adjustmentheight += ADJCHANGE;
 
