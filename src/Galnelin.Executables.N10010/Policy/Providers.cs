@@ -364,13 +364,13 @@ namespace Galnelin.Executables.N10010.Policy
 		/// Each row whose RecordID appears in the array is marked deleted; ids with no row are
 		/// ignored.
 		/// </summary>
-		internal void RemoveRecords(int[] recordid)
+		internal void RemoveRecords(int[] recordids)
 		{
 			Database.Edit.Recording.Recorder.Record r = null;
 			for (int i = this.recordings.Rows.Count - 1; i >= 0; i--)
             {
                 r = (Database.Edit.Recording.Recorder.Record)this.recordings.Rows[i];
-                if (Array.IndexOf<int>(recordid, r.RecordID) > -1)
+                if (Array.IndexOf<int>(recordids, r.RecordID) > -1)
                 {
                     r.Delete();
                 }
