@@ -41,7 +41,7 @@ namespace Galnelin.Executables
 			}
 			else
 			{
-				frm.Size = (Size)convertor.ConvertFromString(((BaseNode)sizeNode).Value);
+				frm.Size = (Size)convertor.ConvertFromString(sizeNode.Value);
 			}
 		}
 
@@ -61,7 +61,7 @@ namespace Galnelin.Executables
 			}
 			else
 			{
-				((BaseNode)sizeNode).Value = convertor.ConvertToString(frm.Size);
+				sizeNode.Value = convertor.ConvertToString(frm.Size);
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace Galnelin.Executables
 			}
 			else
 			{
-				frm.Location = (Point)convertor.ConvertFromString(((BaseNode)locationNode).Value);
+				frm.Location = (Point)convertor.ConvertFromString(locationNode.Value);
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace Galnelin.Executables
 			}
 			else
 			{
-				((BaseNode)locationNode).Value = convertor.ConvertToString(frm.Location);
+				locationNode.Value = convertor.ConvertToString(frm.Location);
 			}
 		}
 
@@ -196,24 +196,24 @@ namespace Galnelin.Executables
 
 			// The first attribute holds the view style written by StoreColumnProperties as the
 			// enum name.
-			if (lvNode.Attributes != null) lv.View = (View)Enum.Parse(typeof(View), ((BaseNode)lvNode.Attributes[0]).Value);
+			if (lvNode.Attributes != null) lv.View = (View)Enum.Parse(typeof(View), lvNode.Attributes[0].Value);
 
 			Node[] colnodes = lvNode.Nodes;
 			foreach (ColumnHeader ch in lv.Columns)
 			{
 				// Column nodes are matched by their first attribute, the column's index.
-				Node chn = Array.Find(colnodes, delegate(Node n) { return (((BaseNode)n.Attributes[0]).Value == ch.Index.ToString()); });
+				Node chn = Array.Find(colnodes, delegate(Node n) { return (n.Attributes[0].Value == ch.Index.ToString()); });
 				if (chn == null) continue;
 
 				Win32.LV_COLUMN lvc = new Win32.LV_COLUMN();
 				lvc.mask = Win32.LVCF_ORDER;
-				lvc.iOrder = Convert.ToInt32(((BaseNode)chn.Attributes[1]).Value);
+				lvc.iOrder = Convert.ToInt32(chn.Attributes[1].Value);
 				// Order is applied natively because ColumnHeader has no settable display order
 				// here.
 				Win32.SendMessage(lv.Handle, Win32.LVM_SETCOLUMN, Array.IndexOf<Node>(colnodes, chn), ref lvc);
 				// Width is the third attribute, after index and order, so attribute order must not
 				// change.
-				ch.Width = Convert.ToInt32(((BaseNode)chn.Attributes[2]).Value);
+				ch.Width = Convert.ToInt32(chn.Attributes[2].Value);
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace Galnelin.Executables
 			if (lvNode == null) lvNode = CreateLVColumnNode(lv);
 
 			if (lvNode.Attributes == null) lvNode.AddAttribute("style", lv.View.ToString());
-			else ((BaseNode)lvNode.Attributes[0]).Value = lv.View.ToString();
+			else lvNode.Attributes[0].Value = lv.View.ToString();
 
 			// Old column nodes are dropped so removed columns leave no stale entries.
 			lvNode.RemoveNodes();

@@ -41,7 +41,7 @@ namespace Galnelin.Executables.N100003a.Forms
         {
             Node node = Resources.Settings.FindKeySection("webservers");
             if (node.Attributes.Length > 0)
-                toolStripCheck.Checked = Convert.ToBoolean(((BaseNode)node.Attributes[0]).Value);
+                toolStripCheck.Checked = Convert.ToBoolean(node.Attributes[0].Value);
 
             if (node.Nodes == null || node.Nodes.Length == 0) return;
 
@@ -51,8 +51,8 @@ namespace Galnelin.Executables.N100003a.Forms
                 listViewItem = new ListViewItem();
                 // Attributes are read by position: name at 0 and uri at 1, matching the order
                 // SaveData writes them.
-                listViewItem.Text = ((BaseNode)n.Attributes[0]).Value;
-                listViewItem.SubItems.Add(((BaseNode)n.Attributes[1]).Value);
+                listViewItem.Text = n.Attributes[0].Value;
+                listViewItem.SubItems.Add(n.Attributes[1].Value);
                 listView1.Items.Add(listViewItem);
             }
         }
@@ -66,7 +66,7 @@ namespace Galnelin.Executables.N100003a.Forms
             // The check flag must stay the first attribute, because LoadData reads it by position.
             // It is written as "True" or "False" for Convert.ToBoolean to parse.
             if (node.Attributes.Length == 0) node.AddAttribute("check", toolStripCheck.Checked.ToString());
-            else ((BaseNode)node.Attributes[0]).Value = toolStripCheck.Checked.ToString();
+            else node.Attributes[0].Value = toolStripCheck.Checked.ToString();
 
             // The server list is rebuilt from scratch each save, so entries removed in the list
             // view also disappear from the settings.

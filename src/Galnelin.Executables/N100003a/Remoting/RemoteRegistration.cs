@@ -22,7 +22,7 @@ namespace Galnelin.Executables.N100003a.Remoting
             Hashtable tcpprops = new Hashtable();
             //set the properties with name, port values from the settings
             tcpprops["name"] = "tcpchannel";
-            tcpprops["port"] = ((BaseNode)Resources.Settings.FindNode("remoting", "tcpport", false)).Value;
+            tcpprops["port"] = Resources.Settings.FindNode("remoting", "tcpport", false).Value;
             //TCP binary channel
             TcpChannel tcpchannel = new TcpChannel(tcpprops, null, null);
             //registe with channelservices typemap
@@ -31,7 +31,7 @@ namespace Galnelin.Executables.N100003a.Remoting
             Hashtable httpprops = new Hashtable();
             //set the properties with name, port values from the settings
             httpprops["name"] = "httpchannel";
-            httpprops["port"] = ((BaseNode)Resources.Settings.FindNode("remoting", "httpport", false)).Value;
+            httpprops["port"] = Resources.Settings.FindNode("remoting", "httpport", false).Value;
             //HTTP channel
             HttpChannel httpchannel = new HttpChannel(httpprops, null, null);
             //registe with channelservices typemap
