@@ -45,7 +45,7 @@ namespace Galnelin.Executables
 			}
 		}
 
-		internal void StoreFromSize(Form frm)
+		internal void StoreFormSize(Form frm)
 		{
 			String nodeName = frm.GetType().Name + "size";
 

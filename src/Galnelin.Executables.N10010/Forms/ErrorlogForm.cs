@@ -103,7 +103,7 @@ namespace Galnelin.Executables.N10010.Forms
 			data.Save();
 			Framework.Remove(data);
 
-			Properties.Settings.StoreFromSize(this);
+			Properties.Settings.StoreFormSize(this);
 			Properties.Settings.StoreFormLocation(this);
 			Properties.Settings.StoreColumnProperties(listView1);
 		}

@@ -484,7 +484,7 @@ namespace Galnelin.Executables.N10010.Forms
             this.Groups.Close();
 
             // Store size of the form
-            Properties.Settings.StoreFromSize(this);
+            Properties.Settings.StoreFormSize(this);
 
             // Store location of from
             Properties.Settings.StoreFormLocation(this);

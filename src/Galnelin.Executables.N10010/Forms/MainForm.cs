@@ -32,7 +32,7 @@ namespace Galnelin.Executables.N10010.Forms
 		void MainFormFormClosing(object sender, FormClosingEventArgs e)
 		{
 			mainPanel.StoreColumnProperties();
-			Properties.Settings.StoreFromSize(this);
+			Properties.Settings.StoreFormSize(this);
 			Properties.Settings.StoreFormLocation(this);
 			Properties.Settings.Save();
 		}

@@ -92,7 +92,7 @@ namespace Galnelin.Executables.N100003.Forms
 			data.Save();
 			Frameworks.N400005.Data.Framework.Remove(data);
 
-			Resources.Settings.StoreFromSize(this);
+			Resources.Settings.StoreFormSize(this);
 			Resources.Settings.StoreFormLocation(this);
 			Resources.Settings.StoreColumnProperties(listView1);
 		}

@@ -154,7 +154,7 @@ namespace Galnelin.Executables.N100003a.Forms
             Settings.StoreFormLocation(this);
             // Stored on every close, including Cancel and Escape, so the next opening reuses the
             // last placement and size.
-            Settings.StoreFromSize(this);
+            Settings.StoreFormSize(this);
         }
 
         //----------------------------------------------------------------------------------------

@@ -150,7 +150,7 @@ namespace Galnelin.Executables.N100003a.Forms
         private void WebServersFormFormClosing(object sender, FormClosingEventArgs e)
         {
             Resources.Settings.StoreFormLocation(this);
-            Resources.Settings.StoreFromSize(this);
+            Resources.Settings.StoreFormSize(this);
             Resources.Settings.StoreColumnProperties(listView1);
         }
 
