@@ -174,11 +174,11 @@ namespace Galnelin.Executables.N100003a.Forms
             //
             Registry registry = new Registry();
             //
-            MailAddress toTmt = new MailAddress(registry.ErrorReport);
+            MailAddress to = new MailAddress(registry.ErrorReport);
             // The configured error report address is used as both sender and recipient.
-            MailAddress fromTmt = new MailAddress(registry.ErrorReport);
+            MailAddress from = new MailAddress(registry.ErrorReport);
             //
-            MailMessage mail = new MailMessage(fromTmt, toTmt);
+            MailMessage mail = new MailMessage(from, to);
             mail.Priority = MailPriority.High;
             mail.IsBodyHtml = false;
             mail.SubjectEncoding = System.Text.Encoding.UTF8;
