@@ -76,9 +76,8 @@ namespace Galnelin.Data.N430008 {
 		/// Check validity of login credentials
 		/// </summary>
 		/// <param name="credentials"></param>
-		/// <returns>-1 if the login is valid, otherwise return the number of attempted logins left</returns>
+		/// <returns>the driver's LogInStatus code: 0 (OK) if the login is valid</returns>
 		internal int TryLogin(NetworkCredential credentials) {
-			// Returns -1 when the login is valid, otherwise the number of login attempts left.
 			return DbQuery.TryLogin(credentials.UserName, credentials.Password);
 		}
 
